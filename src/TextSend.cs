@@ -1,0 +1,11 @@
+using UnityEngine;
+using System;
+
+
+[Serializable] 
+public class TextSend : BaseTextSend{
+
+		[SerializeField] UILabel name_label;
+
+		public string NameLabel{ get {return name_label.text;} set{name_label.text = value;}}
+}
