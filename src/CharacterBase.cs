@@ -8,9 +8,9 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 using System;
-using TextData.Data;
-using TextPlate;
-using TextData.Data.Content;
+using static TextData.Data;
+using static TextPlate;
+using static TextData.Data.Content;
 
 public class CharacterBase : MonoBehaviour {
     [SerializeField]

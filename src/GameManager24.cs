@@ -132,7 +132,7 @@ public class GameManager24 : BaseGameManager
 		base.ItemUpScreen(itembox);
 		if (itembox.ItemName == "item_st3_ruler")
 		{
-			AddToStartStageTextSend("定規", 0.02f, endClick: true);
+			AddToStartStageTextSend("定規", 0.02f);
 		}
 	}
 
@@ -151,7 +151,7 @@ public class GameManager24 : BaseGameManager
 
 	public void TapBook()
 	{
-		GetItem.OnItemGet("item_st20_book1", "ItemBookSt24", endClick: true);
+		GetItem.OnItemGet("item_st20_book1", "ItemBookSt24");
 		GetUpScreen.OnUpScreen("ItemBookSt24", true);
 		entranceBook.SetActive(false);
 		Session.SetBoolean("本とった", true);
@@ -161,7 +161,7 @@ public class GameManager24 : BaseGameManager
 	{
 		if (bookPage == 0)
 		{
-			AddToStartStageTextSend("本＋絵タップ", 0.02f, endClick: true);
+			AddToStartStageTextSend("本＋絵タップ", 0.02f);
 		}
 		Invoke("PageUp", 0.1f);
 	}
@@ -220,15 +220,15 @@ public class GameManager24 : BaseGameManager
 		{
 			GetItem.ItemUsed("item_st24_ladder");
 			frontLadder.SetActive(true);
-			AddToStartStageTextSend("柵取ったあとワイヤーハシゴ", 0.02f, endClick: true);
+			AddToStartStageTextSend("柵取ったあとワイヤーハシゴ", 0.02f);
 			Session.SetBoolean("ロープかけた", true);
 		}
 		else if (Session.GetBoolean("ロープかけた") == true && Session.GetBoolean("取手取った") == false)
 		{
-			GetItem.OnItemGet("item_st24_handle", "ItemHundleSt24", endClick: true);
+			GetItem.OnItemGet("item_st24_handle", "ItemHundleSt24");
 			GetUpScreen.SelectUpScreenClose("ItemHundleSt24");
 			GetUpScreen.OnUpScreen("ItemHundleSt24", true);
-			AddToStartStageTextSend("取手", 0.02f, endClick: true);
+			AddToStartStageTextSend("取手", 0.02f);
 			Session.SetBoolean("取手取った", true);
 		}
 	}
@@ -275,14 +275,14 @@ public class GameManager24 : BaseGameManager
 	{
 		if (buttons[0] == "赤" && buttons[1] == "青" && buttons[2] == "赤" && buttons[3] == "赤" && buttons[4] == "赤")
 		{
-			GetItem.OnItemGet("item_st24_saku", "ItemFenceSt24", endClick: true);
+			GetItem.OnItemGet("item_st24_saku", "ItemFenceSt24");
 			fenceInside.SetActive(false);
 			Session.SetBoolean("柵取った", true);
-			AddToStartStageTextSend("柵", 0.02f, endClick: true);
+			AddToStartStageTextSend("柵", 0.02f);
 		}
 		else
 		{
-			AddToStartCommonTextSend("テンキー入力間違い", 0.02f, endClick: true);
+			AddToStartCommonTextSend("テンキー入力間違い", 0.02f);
 			buttonCount = 0;
 		}
 	}
@@ -338,11 +338,11 @@ public class GameManager24 : BaseGameManager
 
 	public void TapRope()
 	{
-		GetItem.OnItemGet("item_st24_rope", "ItemRopeSt24", endClick: true);
+		GetItem.OnItemGet("item_st24_rope", "ItemRopeSt24");
 		GetUpScreen.SelectUpScreenClose("ItemRopeSt24");
 		GetUpScreen.OnUpScreen("ItemRopeSt24", true);
 		itemRope.SetActive(false);
-		AddToStartStageTextSend("ワイヤー", 0.02f, endClick: true);
+		AddToStartStageTextSend("ワイヤー", 0.02f);
 	}
 
 	public void DocRopeAndFence()
@@ -351,10 +351,10 @@ public class GameManager24 : BaseGameManager
 		{
 			GetItem.ItemUsed("item_st24_saku");
 			GetItem.ItemUsed("item_st24_rope");
-			GetItem.OnItemGet("item_st24_ladder", "ItemLadderSt24", endClick: true);
+			GetItem.OnItemGet("item_st24_ladder", "ItemLadderSt24");
 			GetUpScreen.SelectUpScreenClose("ItemLadderSt24");
 			GetUpScreen.OnUpScreen("ItemLadderSt24", true);
-			AddToStartStageTextSend("はしご", 0.02f, endClick: true);
+			AddToStartStageTextSend("はしご", 0.02f);
 		}
 	}
 
@@ -364,10 +364,10 @@ public class GameManager24 : BaseGameManager
 		{
 			GetItem.ItemUsed("item_st24_saku");
 			GetItem.ItemUsed("item_st24_rope");
-			GetItem.OnItemGet("item_st24_ladder", "ItemLadderSt24", endClick: true);
+			GetItem.OnItemGet("item_st24_ladder", "ItemLadderSt24");
 			GetUpScreen.SelectUpScreenClose("ItemLadderSt24");
 			GetUpScreen.OnUpScreen("ItemLadderSt24", true);
-			AddToStartStageTextSend("はしご", 0.02f, endClick: true);
+			AddToStartStageTextSend("はしご", 0.02f);
 		}
 	}
 
@@ -471,7 +471,7 @@ public class GameManager24 : BaseGameManager
 		GetUpScreen.OnUpScreen("CollectionAlbum", true);
 		PlayerPrefs.SetInt("コレクション_05", 1);
 		collectionAlbum.SetActive(false);
-		AddToStartCommonTextSend("コレクションしおり", 0.02f, endClick: true);
+		AddToStartCommonTextSend("コレクションしおり", 0.02f);
 	}
 
 	public void TapWater()

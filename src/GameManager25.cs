@@ -258,7 +258,7 @@ public class GameManager25 : BaseGameManager
     /// </summary>
     protected override void SetText()
     {
-        int step = stepCount;
+        int step = 0;
 
         switch (step)
         {

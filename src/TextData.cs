@@ -149,8 +149,8 @@ public class TextData
                 {
                     platename = _platename;
                     face = _face;
-                    platetype = _platetype == "有" ? TextPlate.PlateType.DROPSHADOW : TextPlate.PlateType.NONE;
-                    pointtype = (_pointtype == "左" ? TextPlate.PointType.LEFT : TextPlate.PointType.RIGHT);
+                    platetype = _platetype == "有" ? TextPlate.PlateType.Icon : TextPlate.PlateType.Name;
+                    pointtype = (_pointtype == "左" ? TextPlate.PointType.Left : TextPlate.PointType.Right);
                     text = _text;
                 }
 

@@ -1,0 +1,1 @@
+<html><body><p>actad</p></body></html>

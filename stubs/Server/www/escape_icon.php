@@ -1,0 +1,1 @@
+<html><body><p>escape_icon</p></body></html>

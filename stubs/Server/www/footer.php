@@ -1,0 +1,1 @@
+<html><body><p>footer</p></body></html>

@@ -1,0 +1,1 @@
+<html><body><p>header</p></body></html>

@@ -1,0 +1,1 @@
+<html><body><p>hint</p></body></html>

@@ -1,0 +1,1 @@
+<html><body><p>icon</p></body></html>

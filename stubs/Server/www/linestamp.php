@@ -1,0 +1,1 @@
+<html><body><p>linestamp</p></body></html>

@@ -1,0 +1,1 @@
+<html><body><p>rectangle</p></body></html>
