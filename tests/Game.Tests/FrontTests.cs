@@ -1,7 +1,6 @@
 // The front of the game: the title and its buttons, the opening story, the stage select, and the rules they rest on
 // (text lookup by scene index, the scene list's end, the stage button marks).
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Player;
 using UnityEngine;
@@ -88,8 +87,11 @@ namespace Game.Tests
             Assert.Equal("OP5", Find("Picture").GetComponent<UI2DSprite>().sprite2D.name);
             Assert.DoesNotContain("scene: Stage01", Play.Printed);
 
-            Play.Tap("Opening", "OnTrigger");
-            Play.Wait(4f);
+            WithBlankStage("Stage01", () =>
+            {
+                Play.Tap("Opening", "OnTrigger");
+                Play.Wait(4f);
+            });
             Assert.Contains("scene: Stage01", Play.Printed);
             Assert.Equal(1, PlayerPrefs.GetInt("一度OPみてるぅ"));
         }
@@ -99,8 +101,11 @@ namespace Game.Tests
         {
             StartWith("Opening", () => PlayerPrefs.SetInt("一度OPみてるぅ", 1));
             Assert.True(Find("Skip").activeInHierarchy);
-            Play.Tap("Opening", "SkipButton");
-            Play.Wait(3f);
+            WithBlankStage("Stage01", () =>
+            {
+                Play.Tap("Opening", "SkipButton");
+                Play.Wait(3f);
+            });
             Assert.Contains("scene: Stage01", Play.Printed);
         }
 
@@ -121,8 +126,11 @@ namespace Game.Tests
             Play.Wait(2f);
             Play.Tap("TitleManager", "OnSelect");
             Play.Wait(1f);
-            Play.Tap("Stage3", "OnScene");
-            Play.Wait(1f);
+            WithBlankStage("Stage03", () =>
+            {
+                Play.Tap("Stage3", "OnScene");
+                Play.Wait(1f);
+            });
             Assert.Contains("scene: Stage03", Play.Printed);
         }
 
@@ -182,14 +190,20 @@ namespace Game.Tests
             Assert.Equal(Color.gray, locked.transform.Find("Number").GetComponent<UILabel>().color);
         }
 
+        /// <summary>Runs the body with the stage scene built blank: these jobs end at its load line, the stage is not theirs.</summary>
+        static void WithBlankStage(string scene, Action body)
+        {
+            Engine.Scenes.TryGetValue(scene, out Action builder);
+            Engine.Scenes[scene] = () => { };
+            try { body(); }
+            finally { if (builder != null) Engine.Scenes[scene] = builder; else Engine.Scenes.Remove(scene); }
+        }
+
         /// <summary>Loads a scene by name with a blank builder, so that SceneManager sees it as the loaded scene.</summary>
         static void AtScene(string scene)
         {
             Play.Start("Title");
-            Engine.Scenes.TryGetValue(scene, out Action builder);
-            Engine.Scenes[scene] = () => { };
-            try { Engine.LoadScene(scene); }
-            finally { if (builder != null) Engine.Scenes[scene] = builder; else Engine.Scenes.Remove(scene); }
+            WithBlankStage(scene, () => Engine.LoadScene(scene));
             SceneManager.Init();
         }
 
