@@ -671,7 +671,7 @@ public class BaseGameManager : Singleton<BaseGameManager>
         commonMethod.SetEvent("中央廊下へ移動", new MethodEvent(() => { Movecontroller("工場", "中央廊下", true); }));
         commonMethod.SetEvent("中央廊下に戻る", new MethodEvent(() => { Movecontroller("工場", "中央廊下", true); }));
         commonMethod.SetEvent("寝室へ移動", new MethodEvent(() => { Movecontroller("工場_寝室", "寝室"); }));
-        commonMethod.SetEvent("廊下へ移動", new MethodEvent(() => { Movecontroller("工場", "廊下", true); }));
+        commonMethod.SetEvent("廊下へ移動", new MethodEvent(() => { Movecontroller("工場", "通常廊下", true); }));
         commonMethod.SetEvent("リビングへ移動", new MethodEvent(() => { Movecontroller("工場_リビング", "リビング"); }));
         commonMethod.SetEvent("リビングに戻る", new MethodEvent(() => { Movecontroller("工場_リビング", "リビング"); }));
         commonMethod.SetEvent("玄関へ移動", new MethodEvent(() => { Movecontroller("工場_玄関", "玄関"); }));

@@ -300,6 +300,7 @@ public class GameManager09: BaseGameManager
         {
             AddToStartCommonTextSend("テンキー入力間違い");
             colorCount = 0;
+            colorPaturn = new string[4];
         }
     }
 

@@ -229,7 +229,7 @@ public class GameManager13 : BaseGameManager
 	public void MouseStandBy()
 	{
 		if ((Session.GetBoolean ("item_st13_mouse_side", false) && Session.GetBoolean ("リモコンに電池いれた", false)) || 
-			(Session.GetBoolean ("item_st13_remote_controller", false) && Session.GetBoolean ("リモコンに電池いれた", false))) {
+			(Session.GetBoolean ("item_st13_remote_controller", false) && Session.GetBoolean ("リモコンに電池いれた", false) && Session.GetBoolean ("ネズミゲット", false))) {
 
 			GetItem.ItemUsed (new string[] { "item_st13_mouse_side" });
 			GetItem.ItemUsed (new string[] { "item_st13_remote_controller" });

@@ -141,7 +141,7 @@ public class HintWebView : MonoBehaviour
                 var baseurl = PublicMethod.StringBuild(new object[]
                 {
 					ServerExamination.BaseURL,
-					"/hint.php",
+					"hint.php",
 					"?os=",
 					"android",
                     "&stage=",
