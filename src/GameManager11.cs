@@ -43,11 +43,11 @@ public class GameManager11 : BaseGameManager
 		greenButton = UpScreenGroup.GetUpObject ("ItemBoxOpenNeedleMidButtonSt11");
 		redButton = UpScreenGroup.GetUpObject ("ItemBoxOpenNeedleShortButtonSt11");
 		yellowButton = UpScreenGroup.GetUpObject ("ItemBoxOpenNeedleLongButtonSt11");
-		greenAnima = UpScreenGroup.GetUpObject ("ItemBoxOpenNeedleMidSt11Rotation").GetComponent<Animator> ();
+		greenAnima = UpScreenGroup.GetUpObject ("ItemBoxOpenNeedleLongSt11Rotation").GetComponent<Animator> ();
 		greenAnima.GetComponent<AddEventDelegate> ().AddEvent (StingAnimaEnd);
 		redAnima = UpScreenGroup.GetUpObject ("ItemBoxOpenNeedleShortSt11Rotation").GetComponent<Animator> ();
 		redAnima.GetComponent<AddEventDelegate> ().AddEvent (StingAnimaEnd);
-		yellowAnima = UpScreenGroup.GetUpObject ("ItemBoxOpenNeedleLongSt11Rotation").GetComponent<Animator> ();
+		yellowAnima = UpScreenGroup.GetUpObject ("ItemBoxOpenNeedleMidSt11Rotation").GetComponent<Animator> ();
 		yellowAnima.GetComponent<AddEventDelegate> ().AddEvent (StingAnimaEnd);
 		devDiary5 = UpScreenGroup.GetUpObject ("DevDiary5");
 

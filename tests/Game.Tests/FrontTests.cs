@@ -5,29 +5,12 @@ using System.Linq;
 using Player;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Play;
 
 namespace Game.Tests
 {
     public class FrontTests
     {
-        /// <summary>A fresh start at the scene with these prefs (the settings fetch is skipped, as within a minute of the last one).</summary>
-        static void StartWith(string scene, Action prefs)
-        {
-            Play.Start("Title");
-            PlayerPrefs.DeleteAll();
-            PlayerPrefs.SetString("getSettingXmlTime", DateTime.Now.ToString());
-            PlayerPrefs.SetString("adenable", "adon");
-            PlayerPrefs.SetString("reviewurl", "https://review.example/app");
-            prefs();
-            Play.Start(scene, keepPrefs: true);
-        }
-
-        static GameObject Find(string name)
-        {
-            return Engine.Roots().SelectMany(r => r.GetComponentsInChildren<Transform>(true))
-                .Select(t => t.gameObject).First(g => g.name == name);
-        }
-
         [Fact]
         public void TitleFadesInWithBannersWhenNoPopupIsDrawn()
         {

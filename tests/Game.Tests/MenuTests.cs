@@ -6,6 +6,7 @@ using System.Linq;
 using Player;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Play;
 
 namespace Game.Tests
 {
@@ -16,24 +17,16 @@ namespace Game.Tests
         /// <summary>A fresh start at Stage01 with these settings (the settings fetch is skipped, as within a minute of the last one).</summary>
         static void StartStage(string adenable = "adon", Action prefs = null, string scene = "Stage01")
         {
-            Play.Start("Title");
-            PlayerPrefs.DeleteAll();
-            PlayerPrefs.SetString("getSettingXmlTime", DateTime.Now.ToString());
-            PlayerPrefs.SetString("adenable", adenable);
-            PlayerPrefs.SetString("reviewurl", "https://review.example/app");
-            PlayerPrefs.SetString("wallmode", "appp");
-            if (prefs != null) prefs();
-            CommonWebView.onimage = false;
-            CommonWebView.Hide();
-            AdManager.IsExclusion = false;
-            Play.Start(scene, keepPrefs: true);
+            StartWith(scene, () =>
+            {
+                PlayerPrefs.SetString("adenable", adenable);
+                PlayerPrefs.SetString("wallmode", "appp");
+                if (prefs != null) prefs();
+                CommonWebView.onimage = false;
+                CommonWebView.Hide();
+                AdManager.IsExclusion = false;
+            });
             Play.Wait(3f);
-        }
-
-        static GameObject Find(string name)
-        {
-            return Engine.Roots().SelectMany(r => r.GetComponentsInChildren<Transform>(true))
-                .Select(t => t.gameObject).First(g => g.name == name);
         }
 
         /// <summary>What was printed since the mark.</summary>

@@ -1,6 +1,8 @@
 // The tests' start: a fresh program (engine, saved progress and session flags reset) at a scene, driven as the Player is.
 using System;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -49,5 +51,94 @@ namespace Game.Tests
         public static string Shown { get { return Host.Show(); } }
 
         public static string Printed { get { return Screen.ToString(); } }
+
+        /// <summary>A fresh start at the scene with these prefs (the settings fetch is skipped, as within a minute of the last one).</summary>
+        public static void StartWith(string scene, Action prefs)
+        {
+            Start("Title");
+            PlayerPrefs.DeleteAll();
+            PlayerPrefs.SetString("getSettingXmlTime", DateTime.Now.ToString());
+            PlayerPrefs.SetString("adenable", "adon");
+            PlayerPrefs.SetString("reviewurl", "https://review.example/app");
+            prefs();
+            Start(scene, keepPrefs: true);
+        }
+
+        /// <summary>The stage after its opening text, with these prefs (set to 1) saved before it loads.</summary>
+        public static void Begin(string scene, params string[] prefs)
+        {
+            if (prefs.Length == 0) Start(scene);
+            else
+            {
+                Start("Title");
+                PlayerPrefs.DeleteAll();
+                foreach (string key in prefs) PlayerPrefs.SetInt(key, 1);
+                Start(scene, keepPrefs: true);
+            }
+            Wait(3f);
+            Do("text");
+        }
+
+        /// <summary>Steps as the Player takes them: "OBJECT [METHOD]" taps, "wait N", "close" (the text window, then 0.5 s),
+        /// "text" (1 s to read it, then "close") and "back" (the top close-up's close button).</summary>
+        public static void Do(params string[] steps)
+        {
+            foreach (string step in steps)
+            {
+                string[] w = step.Split(' ');
+                if (w[0] == "wait") Wait(float.Parse(w[1], CultureInfo.InvariantCulture));
+                else if (step == "text") { Wait(1f); Do("close"); }
+                else if (step == "close") { Tap("TextWindow", "OnTextWindowClose"); Wait(0.5f); }
+                else if (step == "back") Tap("UpScreenGroup", "OnUpScreenClose");
+                else Tap(w[0], w.Length > 1 ? w[1] : "OnClick");
+            }
+        }
+
+        /// <summary>Do with a second after each step, for the text to run and a clip to end.</summary>
+        public static void Paced(params string[] steps)
+        {
+            foreach (string step in steps)
+            {
+                Do(step);
+                Wait(1f);
+            }
+        }
+
+        /// <summary>The text window shows the key's text; then it is closed.</summary>
+        public static void Says(string key)
+        {
+            Wait(1f);
+            Assert.Equal(key, Label);
+            Do("text");
+        }
+
+        /// <summary>The clear text read and closed, then the clear panel up, stage n saved cleared, n + 1 unlocked, no engine error.</summary>
+        public static void Cleared(int n)
+        {
+            Says("ステージクリア");
+            Wait(1f);
+            Assert.True(Active("ClearPanel"));
+            Assert.Equal(1, PlayerPrefs.GetInt("ステージ" + n + "_クリア", 0));
+            Assert.Equal(1, PlayerPrefs.GetInt("ステージ" + (n + 1) + "_解放", 0));
+            Assert.Empty(Engine.Errors);
+        }
+
+        /// <summary>The text window's text.</summary>
+        public static string Label { get { return TextWindow.Instance.TextLabel; } }
+
+        /// <summary>Whether an object of that name is active in the hierarchy.</summary>
+        public static bool Active(string name) { return Host.Find(name) != null && Host.Find(name).activeInHierarchy; }
+
+        /// <summary>The first object of that name, inactive ones included.</summary>
+        public static GameObject Find(string name) { return All<Transform>().First(t => t.name == name).gameObject; }
+
+        /// <summary>Every component of the type in the scene, inactive ones included.</summary>
+        public static T[] All<T>() where T : Component { return Engine.Roots().SelectMany(r => r.GetComponentsInChildren<T>(true)).ToArray(); }
+
+        /// <summary>The names of the items in the boxes.</summary>
+        public static string[] Items { get { return All<ItemBox>().Where(b => b.IsItem).Select(b => b.ItemName).ToArray(); } }
+
+        /// <summary>Item box n (1 is the first).</summary>
+        public static ItemBox Box(int n) { return All<ItemBox>().First(b => b.name == "ItemBox" + n); }
     }
 }

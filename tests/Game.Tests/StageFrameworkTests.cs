@@ -9,6 +9,7 @@ using EscapeSystem;
 using Player;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Play;
 using Line = TextData.Data.Content.Line;
 
 namespace Game.Tests
@@ -23,18 +24,8 @@ namespace Game.Tests
             Play.Tap("TutorialStart");
             for (int i = 0; i < 3; i++) Play.Tap("Tutorial");
             Play.Wait(1);
-            CloseText();
+            Do("close");
         }
-
-        static void CloseText()
-        {
-            Play.Tap("TextWindow", "OnTextWindowClose");
-            Play.Wait(0.5f);
-        }
-
-        static string Label { get { return TextWindow.Instance.TextLabel; } }
-
-        static bool Active(string name) { return Host.Find(name) != null && Host.Find(name).activeInHierarchy; }
 
         [Fact]
         public void Stage1PlaysToItsClearAndNextLoadsStage2()
@@ -44,27 +35,20 @@ namespace Game.Tests
             Play.Wait(1);
             Assert.Equal("メモリー箱空", Label);
             Assert.False(Active("MemoryCrap_alfa"));
-            CloseText();
+            Do("close");
             Play.Tap("UpScreenGroup", "OnUpScreenClose");
 
             Play.Tap("GameManager", "MachineTap");
             Play.Wait(1);
             Assert.Equal("コールドスリープ", Label);
-            CloseText();
+            Do("close");
             Play.Tap("UpScreenGroup", "OnUpScreenClose");
             Play.Tap("GameManager", "crapTap");
             Play.Wait(1);
             Assert.Equal("メモリー箱", Label);
-            CloseText();
+            Do("close");
             Play.Tap("MemoryCrap_alfa");
-            Play.Wait(1);
-            Assert.Equal("ステージクリア", Label);
-            CloseText();
-
-            Assert.Equal(1, PlayerPrefs.GetInt("ステージ1_クリア", 0));
-            Assert.Equal(1, PlayerPrefs.GetInt("ステージ2_解放", 0));
-            Assert.True(Active("ClearPanel"));
-            Assert.Empty(Engine.Errors);
+            Cleared(1);
             Play.Wait(2);
             Play.Tap("ClearButton");
             Play.Wait(2);
@@ -190,14 +174,14 @@ namespace Game.Tests
                 .Single(m => m.Name == "AddToStartStageTextSend" && m.GetParameters().Length == 7 && m.GetParameters()[0].ParameterType == typeof(string));
             send.Invoke(BaseGameManager.Instance, new object[] { "Cold_Sleep", "コールドスリープ", 0.02f, false, true, null, null });
             Play.Wait(1);
-            CloseText();
+            Do("close");
             Assert.Equal(string.Empty, Label);
 
             Play.Tap("UpScreenGroup", "OnUpScreenClose");
             Play.Wait(1);
             Assert.False(up.IsUp || Active("UpCold_Sleep"));
             Assert.Equal("コールドスリープ", Label);
-            CloseText();
+            Do("close");
             Assert.False(StageGroup.Instance.IsObjColl);
             Assert.True(Active("Bottom"));
         }

@@ -2,61 +2,26 @@
 using Player;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Play;
 
 namespace Game.Tests
 {
     public class Stages02To06Tests
     {
-        /// <summary>The stage up to the end of its opening text.</summary>
-        static void Begin(string stage)
-        {
-            Play.Start(stage);
-            Play.Wait(3);
-            Do("close");
-        }
-
-        /// <summary>Taps in turn, each "OBJECT [METHOD]", "close" (the text window) or "back" (the top close-up's close
-        /// button), with time after each for the text to run and a clip to end.</summary>
-        static void Do(params string[] steps)
-        {
-            foreach (string step in steps)
-            {
-                string[] p = step.Split(' ');
-                if (step == "close") Play.Tap("TextWindow", "OnTextWindowClose");
-                else if (step == "back") Play.Tap("UpScreenGroup", "OnUpScreenClose");
-                else Play.Tap(p[0], p.Length > 1 ? p[1] : "OnClick");
-                Play.Wait(1f);
-            }
-        }
-
-        static string Label { get { return TextWindow.Instance.TextLabel; } }
-
-        static bool Active(string name) { return Host.Find(name) != null && Host.Find(name).activeInHierarchy; }
-
-        static void Cleared(int stage)
-        {
-            Assert.Equal("ステージクリア", Label);
-            Do("close");
-            Assert.True(Active("ClearPanel"));
-            Assert.Equal(1, PlayerPrefs.GetInt("ステージ" + stage + "_クリア", 0));
-            Assert.Equal(1, PlayerPrefs.GetInt("ステージ" + (stage + 1) + "_解放", 0));
-            Assert.Empty(Engine.Errors);
-        }
-
         // ---- stage 2: wallpaper, coin, meter lid, key, door ----
 
         static void Stage2Coin()
         {
             Begin("Stage02");
-            Do("GameManager WallTap", "close", "WallPaper", "WallCoin", "close", "back", "back");
+            Paced("GameManager WallTap", "close", "WallPaper", "WallCoin", "close", "back", "back");
         }
 
         [Fact]
         public void Stage2PlaysToItsClear()
         {
             Stage2Coin();
-            Do("ItemBox1", "GameManager TapMeter", "close", "MeterBoxLid", "close", "MeterBoxKey", "close", "back", "back");
-            Do("ItemBox1", "GameManager TapDoor");
+            Paced("ItemBox1", "GameManager TapMeter", "close", "MeterBoxLid", "close", "MeterBoxKey", "close", "back", "back");
+            Paced("ItemBox1", "GameManager TapDoor");
             Cleared(2);
         }
 
@@ -64,7 +29,7 @@ namespace Game.Tests
         public void Stage2DoorWithoutTheKeyIsOnlyADoor()
         {
             Stage2Coin();
-            Do("ItemBox1", "GameManager TapDoor");
+            Paced("ItemBox1", "GameManager TapDoor");
             Assert.Equal("ドア", Label);
             Assert.False(Active("ClearPanel"));
         }
@@ -73,9 +38,9 @@ namespace Game.Tests
         public void Stage2MeterLidStaysShutUnlessTheCoinIsSelected()
         {
             Stage2Coin();
-            Do("GameManager TapMeter");
+            Paced("GameManager TapMeter");
             Assert.Equal("メーターアップ時(コイン所持)", Label);
-            Do("close", "MeterBoxLid");
+            Paced("close", "MeterBoxLid");
             Assert.False(Active("MeterBoxKey"));
         }
 
@@ -85,7 +50,7 @@ namespace Game.Tests
 
         static void Press(params string[] keys)
         {
-            foreach (string k in keys) Do(k == "R" ? "MeterBoxRightKeySt3" : "MeterBoxLeftKeySt3");
+            foreach (string k in keys) Paced(k == "R" ? "MeterBoxRightKeySt3" : "MeterBoxLeftKeySt3");
         }
 
         static float Gauge { get { return UpScreenGroup.GetUpObject("MeterBoxGauge").GetComponent<UI2DSprite>().fillAmount; } }
@@ -93,7 +58,7 @@ namespace Game.Tests
         static void Stage3Ruler()
         {
             Begin("Stage03");
-            Do("CommonMethod BookRoomMove", "GameManager TapTrashBox", "close", "書籍_アイテム_定規", "close", "back", "back", "CommonMethod LabMove");
+            Paced("CommonMethod BookRoomMove", "GameManager TapTrashBox", "close", "書籍_アイテム_定規", "close", "back", "back", "CommonMethod LabMove");
             Play.Wait(2);
         }
 
@@ -101,7 +66,7 @@ namespace Game.Tests
         public void Stage3PlaysToItsClear()
         {
             Stage3Ruler();
-            Do("GameManager TapMeter", "close");
+            Paced("GameManager TapMeter", "close");
             Press(Needle);
             Assert.Equal(1f, Gauge);
             Cleared(3);
@@ -111,7 +76,7 @@ namespace Game.Tests
         public void Stage3WrongTurnEmptiesTheGauge()
         {
             Stage3Ruler();
-            Do("GameManager TapMeter", "close");
+            Paced("GameManager TapMeter", "close");
             Press("R", "R", "R");
             Assert.Equal(0.25f, Gauge);
             Press("R");
@@ -122,7 +87,7 @@ namespace Game.Tests
         public void Stage3WithoutTheRulerTheGaugeStaysEmpty()
         {
             Begin("Stage03");
-            Do("GameManager TapMeter", "close");
+            Paced("GameManager TapMeter", "close");
             Press(Needle);
             Assert.Equal(0f, Gauge);
             Assert.False(Active("ClearPanel"));
@@ -135,17 +100,17 @@ namespace Game.Tests
             Begin("Stage04");
             if (loupe)
             {
-                Do("CommonMethod BookRoomMove", "GameManager TapTrashBox", "close", "書籍_ゴミ手前まとめ", "書籍_ゴミ奥まとめ",
+                Paced("CommonMethod BookRoomMove", "GameManager TapTrashBox", "close", "書籍_ゴミ手前まとめ", "書籍_ゴミ奥まとめ",
                     "書籍_アイテム_ルーペ", "close", "back", "back", "ItemBox1", "CommonMethod LabMove");
                 Play.Wait(2);
             }
-            Do("ToolBar OnRight", "GameManager TapFenceCorridorLeft", "close", "FenceLeftSt4", "LetterSt4", "close",
+            Paced("ToolBar OnRight", "GameManager TapFenceCorridorLeft", "close", "FenceLeftSt4", "LetterSt4", "close",
                 "LetterClosedSt4", "St4_Letter_Up_Open_Memo", "close", "Memo");
         }
 
         static void Keypad(string id, params int[] keys)
         {
-            foreach (int k in keys) Do(id + k);
+            foreach (int k in keys) Paced(id + k);
         }
 
         [Fact]
@@ -153,7 +118,7 @@ namespace Game.Tests
         {
             Stage4Letter(true);
             Assert.Equal("ルーペにメモをいれた", Label);
-            Do("close", "back", "GameManager TapCorridorTenkey");
+            Paced("close", "back", "GameManager TapCorridorTenkey");
             Keypad("TenkeyButton", 2, 4, 1, 3);
             Assert.True(Active("CorridorTenKeyGreenCenter"));
             Cleared(4);
@@ -163,10 +128,10 @@ namespace Game.Tests
         public void Stage4WrongCodeIsRefusedAndTheRightOneStillOpens()
         {
             Begin("Stage04");
-            Do("ToolBar OnRight", "GameManager TapCorridorTenkey");
+            Paced("ToolBar OnRight", "GameManager TapCorridorTenkey");
             Keypad("TenkeyButton", 1, 2, 3, 4);
             Assert.Equal("テンキー入力間違い", Label);
-            Do("close");
+            Paced("close");
             Keypad("TenkeyButton", 2, 4, 1, 3);
             Cleared(4);
         }
@@ -183,7 +148,7 @@ namespace Game.Tests
         static void Stage5Remote()
         {
             Begin("Stage05");
-            Do("GameManager TapFenceCorridorRight", "close", "FenceRightSt5", "FenceCorridor_Right_RemoCon", "close", "back", "back",
+            Paced("GameManager TapFenceCorridorRight", "close", "FenceRightSt5", "FenceCorridor_Right_RemoCon", "close", "back", "back",
                 "ToolBar OnLeft");
         }
 
@@ -191,15 +156,15 @@ namespace Game.Tests
         public void Stage5PlaysToItsClear()
         {
             Stage5Remote();
-            Do("ItemBox1", "CommonMethod BookRoomMove", "GameManager TapDeskShelf", "close", "BookRoomDeskShelfPencilSet",
+            Paced("ItemBox1", "CommonMethod BookRoomMove", "GameManager TapDeskShelf", "close", "BookRoomDeskShelfPencilSet",
                 "BookRoomDeskShelfBook", "BookRoomDeskShelfButtelly", "close", "Battery", "close", "back", "CommonMethod LabMove");
             Play.Wait(2);
-            Do("ItemBox1", "GameManager TvVisit");
+            Paced("ItemBox1", "GameManager TvVisit");
             Assert.Equal("テレビから文字", Label);
-            Do("close", "GameManager TapLabTenkey", "close");
+            Paced("close", "GameManager TapLabTenkey", "close");
             Keypad("LabTenkey", 9, 4, 3, 5);
-            Do("LabTenkeyEnter", "close", "LabWiringBoard_St5_Card", "close", "back", "back");
-            Do("ItemBox1", "ToolBar OnRight", "GameManager TapCorridorTenkey", "CardReader");
+            Paced("LabTenkeyEnter", "close", "LabWiringBoard_St5_Card", "close", "back", "back");
+            Paced("ItemBox1", "ToolBar OnRight", "GameManager TapCorridorTenkey", "CardReader");
             Cleared(5);
         }
 
@@ -207,7 +172,7 @@ namespace Game.Tests
         public void Stage5TvWithoutTheBatteryShowsNoCode()
         {
             Stage5Remote();
-            Do("ItemBox1", "GameManager TvVisit");
+            Paced("ItemBox1", "GameManager TvVisit");
             Assert.Equal("テレビ", Label);
             Assert.False(Active("テレビ文字"));
         }
@@ -216,9 +181,9 @@ namespace Game.Tests
         public void Stage5WrongCodeKeepsTheBoardShut()
         {
             Begin("Stage05");
-            Do("ToolBar OnLeft", "GameManager TapLabTenkey", "close");
+            Paced("ToolBar OnLeft", "GameManager TapLabTenkey", "close");
             Keypad("LabTenkey", 1, 2, 3, 4);
-            Do("LabTenkeyEnter");
+            Paced("LabTenkeyEnter");
             Assert.Equal("テンキー入力間違い", Label);
             Assert.Equal("LabWiringBoard_St5", UpScreenGroup.Instance.NowUpScreenName);
         }
@@ -229,19 +194,19 @@ namespace Game.Tests
 
         static void Stage6Handle()
         {
-            Do("ToolBar OnRight", "GameManager TapHundle", "close");
+            Paced("ToolBar OnRight", "GameManager TapHundle", "close");
         }
 
         [Fact]
         public void Stage6PlaysToItsClear()
         {
             Begin("Stage06");
-            Do("GameManager TapSpray", "close", "back", "ItemBox1", "GameManager TapCloth", "close", "Cloth", "close", "back",
+            Paced("GameManager TapSpray", "close", "back", "ItemBox1", "GameManager TapCloth", "close", "Cloth", "close", "back",
                 "ItemBox1", "GameManager TapWallDirt", "close", "WallDirt");
             Assert.Equal("壁を拭いたあと", Label);
-            Do("close", "back");
+            Paced("close", "back");
             Stage6Handle();
-            foreach (string turn in Handle) Do("HundleButton" + turn);
+            foreach (string turn in Handle) Paced("HundleButton" + turn);
             Cleared(6);
         }
 
@@ -249,7 +214,7 @@ namespace Game.Tests
         public void Stage6WallWithTheDryClothStaysDirty()
         {
             Begin("Stage06");
-            Do("GameManager TapCloth", "close", "back", "ItemBox1", "GameManager TapWallDirt", "close", "WallDirt");
+            Paced("GameManager TapCloth", "close", "back", "ItemBox1", "GameManager TapWallDirt", "close", "WallDirt");
             Assert.Equal("壁の汚れ", Label);
             Assert.True(Active("WallDirt"));
         }
@@ -259,10 +224,10 @@ namespace Game.Tests
         {
             Begin("Stage06");
             Stage6Handle();
-            for (int i = 0; i < 11; i++) Do("HundleButtonRight");
+            for (int i = 0; i < 11; i++) Paced("HundleButtonRight");
             Assert.Equal("テンキー入力間違い", Label);
-            Do("close");
-            foreach (string turn in Handle) Do("HundleButton" + turn);
+            Paced("close");
+            foreach (string turn in Handle) Paced("HundleButton" + turn);
             Cleared(6);
         }
 

@@ -3,57 +3,12 @@ using System.Linq;
 using Player;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Play;
 
 namespace Game.Tests
 {
     public class Stages12To16Tests
     {
-        /// <summary>Steps as the Player takes them: "OBJECT [METHOD]", "wait N", "text" (the text window read and closed).</summary>
-        static void Do(params string[] steps)
-        {
-            foreach (string step in steps)
-            {
-                string[] w = step.Split(' ');
-                if (w[0] == "wait") Play.Wait(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
-                else if (w[0] == "text") { Play.Wait(1f); Play.Tap("TextWindow", "OnTextWindowClose"); Play.Wait(0.2f); }
-                else if (w.Length > 1) Play.Tap(w[0], w[1]);
-                else Play.Tap(w[0]);
-            }
-        }
-
-        static void Begin(string scene)
-        {
-            Play.Start(scene);
-            Play.Wait(3f);
-            Do("text");
-        }
-
-        /// <summary>The text window shows the key; then it is closed.</summary>
-        static void Says(string key)
-        {
-            Play.Wait(1f);
-            Assert.Equal(key, TextWindow.Instance.TextLabel);
-            Do("text");
-        }
-
-        static bool Active(string name) { return Host.Find(name) != null && Host.Find(name).activeInHierarchy; }
-
-        static bool Has(string item)
-        {
-            return Engine.Roots().SelectMany(r => r.GetComponentsInChildren<ItemBox>(true)).Any(b => b.IsItem && b.ItemName == item);
-        }
-
-        static void Cleared(int n)
-        {
-            Says("ステージクリア");
-            Play.Wait(2f);
-            Assert.Equal(1, PlayerPrefs.GetInt("ステージ" + n + "_クリア", 0));
-            Assert.Equal(1, PlayerPrefs.GetInt("ステージ" + (n + 1) + "_解放", 0));
-            Assert.True(Active("ClearPanel"));
-            Assert.Empty(Engine.Errors);
-        }
-
-        const string Close = "UpScreenGroup OnUpScreenClose";
         static readonly string[] BedToEquipment = { "CommonMethod NCorMove", "ToolBar OnLeft", "CommonMethod EquipmentRoomMove" };
         static readonly string[] EquipmentToBed = { "CommonMethod CenterCorridorMove", "ToolBar OnRight", "CommonMethod SleepRoomMove" };
 
@@ -93,13 +48,13 @@ namespace Game.Tests
         {
             Begin("Stage12");
             Stage12Shutter();
-            Do("ItemBooksSt12", "text", Close, "CommonMethod LabMove", "ToolBar OnRight", "ToolBar OnRight", "ToolBar OnRight", "GameManager TapNcorWindowLeft");
+            Do("ItemBooksSt12", "text", "back", "CommonMethod LabMove", "ToolBar OnRight", "ToolBar OnRight", "ToolBar OnRight", "GameManager TapNcorWindowLeft");
             Says("窓");
             Do("ItemBox1", "GameManager TapNCorBook");
             Says("入手後");
             Do("GameManager TapNcorWindowLeft", "フィルム");
             Says("フィルム");
-            Assert.True(Has("item_st12_film") && Active("窓開") && Active("本"));
+            Assert.True(Items.Contains("item_st12_film") && Active("窓開") && Active("本"));
         }
 
         // ---- stage 13 ----
@@ -107,12 +62,12 @@ namespace Game.Tests
         /// <summary>Battery from the light, remote (battery put in) and mouse from the box, to the equipment room's grille.</summary>
         static void Stage13ToGrille(bool battery = true, bool mouse = true)
         {
-            Do("St12ライト", "text", "ItemLightOnBattery", "text", Close);
+            Do("St12ライト", "text", "ItemLightOnBattery", "text", "back");
             if (battery) Do("ItemBox1");
             Do("St13BoxOnMouse", "text", "ItemBox_Open_Remocon", "text");
             if (battery) Do("ItemRemoconBattery", "text");
-            Do(Close);
-            if (mouse) Do("St13BoxOnMouse", "text", "ItemBox_Open_Mouse", "text", Close);
+            Do("back");
+            if (mouse) Do("St13BoxOnMouse", "text", "ItemBox_Open_Mouse", "text", "back");
             Do("CommonMethod LabMove", "ToolBar OnRight", "ToolBar OnRight");
         }
 
@@ -122,7 +77,7 @@ namespace Game.Tests
             Begin("Stage13");
             Stage13ToGrille();
             Do("ItemBox1", "CommonMethod EquipmentRoomMove", "GameManager TapEquipmentFenceLeft", "EquipmentRoomFenceLeft_Close",
-               "EquipmentRoomFenceLeft_Mask", "RemoconUpKey", "EquipmentRoomFenceLeft_MouseKey", "text", Close,
+               "EquipmentRoomFenceLeft_Mask", "RemoconUpKey", "EquipmentRoomFenceLeft_MouseKey", "text", "back",
                "CommonMethod CenterCorridorMove", "ToolBar OnRight", "ItemBox1", "GameManager NcorSleepRoomDoor");
             Cleared(13);
         }
@@ -134,7 +89,7 @@ namespace Game.Tests
             Stage13ToGrille(battery: false);
             Do("ItemBox3", "CommonMethod EquipmentRoomMove", "GameManager TapEquipmentFenceLeft", "EquipmentRoomFenceLeft_Close", "EquipmentRoomFenceLeft_Mask");
             Assert.False(Active("EquipmentRoomFenceLeft_Mouse"));
-            Assert.True(Has("item_st13_mouse_side"));
+            Assert.Contains("item_st13_mouse_side", Items);
         }
 
         [Fact]
@@ -144,7 +99,7 @@ namespace Game.Tests
             Stage13ToGrille(mouse: false);
             Do("ItemBox2", "CommonMethod EquipmentRoomMove", "GameManager TapEquipmentFenceLeft", "EquipmentRoomFenceLeft_Close", "EquipmentRoomFenceLeft_Mask");
             Assert.False(Active("EquipmentRoomFenceLeft_Mouse"));
-            Assert.True(Has("item_st13_remote_controller"));
+            Assert.Contains("item_st13_remote_controller", Items);
         }
 
         [Fact]
@@ -181,10 +136,10 @@ namespace Game.Tests
             Begin("Stage14");
             Do("GameManager TapFigureBox", "text", "ItemFigureBoxScrewLeft");
             Assert.True(Active("ItemFigureBoxScrewLeft"));
-            Do(Close, "GameManager TapOnShelf", "text", "Spanner", "text", Close, "ItemBox1", "GameManager TapFigureBox", "text",
+            Do("back", "GameManager TapOnShelf", "text", "Spanner", "text", "back", "ItemBox1", "GameManager TapFigureBox", "text",
                "ItemFigureBoxScrewLeft", "ItemFigureBoxScrewRight", "ItemFigureBoxLid");
             Says("置物");
-            Assert.False(Has("item_st14_spanner"));
+            Assert.DoesNotContain("item_st14_spanner", Items);
             Do("ItemFigureBoxOpenButton", "wait 0.8");
             Assert.True(Active("ItemFigureRedArmUp"));
             Do("wait 0.8");
@@ -203,9 +158,9 @@ namespace Game.Tests
         static void Stage15Parts()
         {
             Do(EquipmentToBed);
-            Do("ランプ", "wait 2", "ロケット下部", "text", Close, "GameManager TapDeskShelf", "UnlockTenkey");
+            Do("ランプ", "wait 2", "ロケット下部", "text", "back", "GameManager TapDeskShelf", "UnlockTenkey");
             Stage15Keys("436125");
-            Do("RocketHead", "text", Close, "CommonMethod NCorMove", "ToolBar OnLeft");
+            Do("RocketHead", "text", "back", "CommonMethod NCorMove", "ToolBar OnLeft");
         }
 
         const string Machine = "GameManager EquipmentMachineLidLeft";
@@ -216,7 +171,7 @@ namespace Game.Tests
         {
             Begin("Stage15");
             Stage15Parts();
-            Do("ItemBox1", "CommonMethod EquipmentRoomMove", Machine, Place, Close, "ItemBox2", Machine, Place, "EquipmentRoomMachineLidRight_St15Button", "wait 1");
+            Do("ItemBox1", "CommonMethod EquipmentRoomMove", Machine, Place, "back", "ItemBox2", Machine, Place, "EquipmentRoomMachineLidRight_St15Button", "wait 1");
             Assert.True(Active("St15スイッチOn"));
             Says("ロケットでボタンを押したとき");
             Do(EquipmentToBed);
@@ -258,7 +213,7 @@ namespace Game.Tests
             Stage15Parts();
             Do("ItemBox2", "CommonMethod EquipmentRoomMove", Machine, Place);
             Assert.False(Active("EquipmentRoomMachineLidRight_St15RocketHead"));
-            Assert.True(Has("item_st15_rocket_top"));
+            Assert.Contains("item_st15_rocket_top", Items);
         }
 
         // ---- stage 16 ----
@@ -278,7 +233,7 @@ namespace Game.Tests
             Says("テンキー入力間違い");
             Stage16Buttons("PWWWPP");
             Assert.True(Active("UpItemRocketTopOpenSt16"));
-            Do("ItemRocketTopPinkInKey", "text", Close, "ItemBox1", "GameManager TapKeyLever");
+            Do("ItemRocketTopPinkInKey", "text", "back", "ItemBox1", "GameManager TapKeyLever");
             Assert.True(Active("アイテムSt17フィルム"));
             Cleared(16);
         }
@@ -292,7 +247,7 @@ namespace Game.Tests
             Do("St16封筒", "text", "ItemLetterCord1", "ItemLetterCord2", "ItemLetterCord3", "ItemLetterOpen", "text",
                "ItemMemoPaper", "ItemMemoPaper", "ItemMemoPaper", "DevDiary6");
             Says("コレクション");
-            Assert.True(Has("item_st16_memo1"));
+            Assert.Contains("item_st16_memo1", Items);
             Assert.Equal(1, PlayerPrefs.GetInt("コレクション_11", 0));
         }
     }

@@ -5,48 +5,25 @@ using System.Linq;
 using Player;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Play;
 
 namespace Game.Tests
 {
     public class Stages17To21Tests
     {
+        /// <summary>The stage after its opening text, the stage-start event's.</summary>
         static void Begin(string scene)
         {
             Play.Start(scene);
-            Play.Wait(3);
-            Assert.Equal("ステージ開始イベント", Label);
-            CloseText();
+            Play.Wait(2);
+            Play.Says("ステージ開始イベント");
         }
-
-        static void CloseText()
-        {
-            Play.Tap("TextWindow", "OnTextWindowClose");
-            Play.Wait(0.5f);
-        }
-
-        static void Close() { Play.Tap("UpScreenGroup", "OnUpScreenClose"); }
 
         /// <summary>A tap (on the manager unless an object is named), then the text it shows, read and closed.</summary>
         static void Says(string label, string method, string name = "GameManager")
         {
             Play.Tap(name, method);
-            Play.Wait(1);
-            Assert.Equal(label, Label);
-            CloseText();
-        }
-
-        static string Label { get { return TextWindow.Instance.TextLabel; } }
-
-        static bool Active(string name) { return Host.Find(name) != null && Host.Find(name).activeInHierarchy; }
-
-        static void Cleared(int n)
-        {
-            Play.Wait(1);
-            Assert.Equal("ステージクリア", Label);
-            CloseText();
-            Assert.Equal(1, PlayerPrefs.GetInt("ステージ" + n + "_クリア", 0));
-            Assert.Equal(1, PlayerPrefs.GetInt("ステージ" + (n + 1) + "_解放", 0));
-            Assert.True(Active("ClearPanel"));
+            Play.Says(label);
         }
 
         static void NotCleared(int n)
@@ -56,8 +33,6 @@ namespace Game.Tests
             Assert.False(Active("ClearPanel"));
         }
 
-        static string[] Items { get { return Engine.Roots().SelectMany(r => r.GetComponentsInChildren<ItemBox>(true)).Select(b => b.ItemName).ToArray(); } }
-
         // ---- stage 17 ----
 
         /// <summary>The film taken and selected, the puzzle box opened, the film laid on it.</summary>
@@ -65,7 +40,7 @@ namespace Game.Tests
         {
             Begin("Stage17");
             Says("フィルム", "TapFilm");
-            Close();
+            Do("back");
             Play.Tap("ItemBox1");
             Says("箱", "TapBookRoomBox");
             Says("箱＋フィルム", "TapUpPuzzle");
@@ -94,8 +69,8 @@ namespace Game.Tests
             Flick("ItemFilmBlue", "down"); Flick("ItemFilmBlue", "left");
             Flick("ItemFilmYellow", "down"); Flick("ItemFilmYellow", "right");
             Assert.Equal("箱が開いて", Label);
-            CloseText();
-            Close();
+            Do("close");
+            Do("back");
             Says("問題", "TapCCorLever");
             Levers("CenterTop", "CenterUnder", "CenterRight", "Left");
             Cleared(17);
@@ -106,7 +81,7 @@ namespace Game.Tests
         {
             Begin("Stage17");
             Says("フィルム", "TapFilm");
-            Close();
+            Do("back");
             Says("箱", "TapBookRoomBox");
             Assert.NotNull(Host.Tap("ItemFilmRed", "OnPress"));
             Play.Tap("GameManager", "TapUpPuzzle");    // the film held but not selected
@@ -198,15 +173,15 @@ namespace Game.Tests
             Play.Tap("GameManager", "TapLivingFenceLeft");
             Play.Tap("LivingFenceLeft_CloseSt18");
             Says("メモ", "OnClick", "LivingFenceLeft_ItemMemo");
-            Close();
+            Do("back");
             Says("写真", "OnClick", "LivingFenceLeft_ItemPhoto");
-            Close();
-            Close();
+            Do("back");
+            Do("back");
             Says("壁紙", "TapBedRoomWall");
             Says("壁破ったあと", "TapUpWall");
             Assert.True(StageGroup.GetStageObject("St18WallOpenAfter").activeSelf);
-            Close();
-            Assert.Equal(new[] { "アイテム（メモ)", "アイテム（写真)" }, Items.Where(n => n != "").OrderBy(n => n).ToArray());
+            Do("back");
+            Assert.Equal(new[] { "アイテム（メモ)", "アイテム（写真)" }, Items.OrderBy(n => n).ToArray());
             Says("時計", "TapLivingClock");
             Clock(10, 5, 8);
             Cleared(18);
@@ -253,7 +228,7 @@ namespace Game.Tests
             Says("書籍絵画", "OnClick", "絵画");
             Says("裏", "TapUpPaintObj");
             Says("コイン", "OnClick", "PaintingBackSt19Coin");
-            Close();
+            Do("back");
             Play.Tap("ItemBox1");
             Says("柵", "TapLivingFenceRight");
             foreach (string screw in new[] { "LeftTop", "LeftUnder", "RightTop", "RightUnder" }) Play.Tap("LivingFenceRight_Screw" + screw);
@@ -261,7 +236,7 @@ namespace Game.Tests
             Says("メモ", "OnClick", "LivingFenceRight_ItemMemo");
             Assert.Contains("item_st19_memo", Items);
             Assert.DoesNotContain("item_st02_coin", Items);
-            Close();
+            Do("back");
             Play.Tap("GameManager", "TapEntranceBox");
             Says("箱", "TapUpEntranceBox");
             Keys(2, 4, 6, 9);
@@ -316,16 +291,16 @@ namespace Game.Tests
             Play.Tap("GameManager", "TapUpBook");
             Play.Wait(0.5f);
             Says("紙片", "OnClick", "ItemBookPage2RightSt20");
-            Close();
+            Do("back");
             Play.Tap("GameManager", "TapBedRoomShelf");
             Play.Tap("GameManager", "TapUpShelfRight");
             Play.Tap("寝室_棚_右引き出しInBooks");
             Play.Tap("寝室_棚_右引き出しInMemo");
-            Close();
+            Do("back");
             Play.Tap("ItemBox2");
             Says("完成したメモ", "TapItemMemo");
-            Assert.Equal(new[] { "item_st20_book1", "item_st20_memo3" }, Items.Where(n => n != "").OrderBy(n => n).ToArray());
-            Close();
+            Assert.Equal(new[] { "item_st20_book1", "item_st20_memo3" }, Items.OrderBy(n => n).ToArray());
+            Do("back");
             Play.Tap("GameManager", "TapEntranceBox");
             Play.Tap("GameManager", "TapUpBox");
             Code(8, 6, 8);
@@ -342,7 +317,7 @@ namespace Game.Tests
             Code(8, 6, 9);
             Play.Wait(1);
             Assert.Equal("テンキー入力間違い", Label);
-            CloseText();
+            Do("close");
             NotCleared(20);
             Code(8, 6, 8);
             Cleared(20);
@@ -365,16 +340,16 @@ namespace Game.Tests
         {
             Begin("Stage21");
             Says("コイン", "TapEntranceCoin");
-            Close();
+            Do("back");
             Play.Tap("ItemBox1");
             Play.Tap("GameManager", "TapEntranceCarpetRight");
             for (int i = 0; i < 3; i++) Play.Tap("GameManager", "TapUpCarpetScrew");
             Assert.True(Active("UpEntranceCarpetOpenRightSt21"));
             Says("ネジ", "OnClick", "EntranceCarpetRightScrewItem");
-            Close();
+            Do("back");
             Says("棒", "OnClick", "EntranceCarpetRightStickItem");
             Says("くっつけたケドネジなし", "TapUpStickBefore");
-            Close();
+            Do("back");
         }
 
         static void ToBedRoom()
@@ -392,8 +367,8 @@ namespace Game.Tests
             Play.Tap("ItemBox1");
             Play.Tap("GameManager", "TapUpstickMidstream");
             Play.Tap("GameManager", "TapUpStickAfter");
-            Close();
-            Assert.Equal(new[] { "item_st21_stick01" }, Items.Where(n => n != "").ToArray());
+            Do("back");
+            Assert.Equal(new[] { "item_st21_stick01" }, Items);
             Play.Tap("ItemBox1");
             ToBedRoom();
             Play.Tap("GameManager", "TapBedRoomClock");
@@ -401,7 +376,7 @@ namespace Game.Tests
             Assert.NotNull(Host.Tap("St21バルブ"));        // still falling
             Play.Wait(1.2f);
             Says("バルブ", "OnClick", "St21バルブ");
-            Close();
+            Do("back");
             Play.Tap("CommonMethod", "NCorMove");
             Play.Tap("ToolBar", "OnRight");
             Play.Tap("ItemBox1");

@@ -1,84 +1,16 @@
 // Stages 22-25 played to their clear, the two ending routes of stage 25, the ending scene's popup and buttons,
 // and the rules they rest on.
-using System;
 using System.Linq;
 using Player;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Play;
 
 namespace Game.Tests
 {
     public class Stages22To25Tests
     {
-        /// <summary>Plays steps as the Player does: "OBJECT [METHOD]" taps, "wait N", and "text" (read and close the text window).</summary>
-        static void Do(params string[] steps)
-        {
-            foreach (string step in steps)
-            {
-                string[] w = step.Split(' ');
-                if (w[0] == "wait") Play.Wait(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
-                else if (w[0] == "text")
-                {
-                    Play.Wait(1f);
-                    Play.Tap("TextWindow", "OnTextWindowClose");
-                    Play.Wait(0.5f);
-                }
-                else if (w.Length > 1) Play.Tap(w[0], w[1]);
-                else Play.Tap(w[0]);
-            }
-        }
-
-        /// <summary>The stage after its opening text, with these prefs saved first.</summary>
-        static void Begin(string scene, params string[] prefs)
-        {
-            Play.Start("Title");
-            PlayerPrefs.DeleteAll();
-            foreach (string key in prefs) PlayerPrefs.SetInt(key, 1);
-            Play.Start(scene, keepPrefs: true);
-            Play.Wait(3f);
-            Do("text");
-        }
-
-        static string Label { get { return TextWindow.Instance.TextLabel; } }
-
-        /// <summary>The text window shows the key's text; then it is closed.</summary>
-        static void Says(string key)
-        {
-            Play.Wait(1f);
-            Assert.Equal(key, Label);
-            Do("text");
-        }
-
-        /// <summary>The names of the items in the boxes.</summary>
-        static string[] Items
-        {
-            get { return All<ItemBox>().Where(b => b.IsItem).Select(b => b.ItemName).ToArray(); }
-        }
-
-        static bool Active(string name)
-        {
-            return Engine.Roots().SelectMany(r => r.GetComponentsInChildren<Transform>(false)).Any(t => t.name == name);
-        }
-
-        static GameObject Find(string name)
-        {
-            return All<Transform>().First(t => t.name == name).gameObject;
-        }
-
-        static T[] All<T>() where T : Component
-        {
-            return Engine.Roots().SelectMany(r => r.GetComponentsInChildren<T>(true)).ToArray();
-        }
-
-        static void AssertCleared(int n)
-        {
-            Assert.Equal(1, PlayerPrefs.GetInt("ステージ" + n + "_クリア", 0));
-            Assert.Equal(1, PlayerPrefs.GetInt("ステージ" + (n + 1) + "_解放", 0));
-            Assert.True(Active("ClearPanel"));
-        }
-
         // Room routes (the tool bar's arrows within the factory, the move taps elsewhere).
-        const string Close = "UpScreenGroup OnUpScreenClose";
         static readonly string[] WashToEntrance = { "ToolBar OnLeft", "ToolBar OnLeft", "CommonMethod LivingMove", "CommonMethod EntranceMove" };
         static readonly string[] EntranceToWash = { "CommonMethod LivingMove", "CommonMethod CenterCorridorMove", "ToolBar OnRight", "ToolBar OnRight" };
 
@@ -88,7 +20,7 @@ namespace Game.Tests
         static void Stage22Memo()
         {
             Do(WashToEntrance);
-            Do("GameManager TapEntranceArtLeft", "wait 1", "GameManager TapEntranceArtLeft", "ArtSt22", "text", "ArtBackMemoItemSt22", "text", Close);
+            Do("GameManager TapEntranceArtLeft", "wait 1", "GameManager TapEntranceArtLeft", "ArtSt22", "text", "ArtBackMemoItemSt22", "text", "back");
             Do(EntranceToWash);
         }
 
@@ -106,10 +38,10 @@ namespace Game.Tests
             Do("GameManager TapWater", "ItemBox1", "GameManager TapWater");
             Says("水＋メモ");
             Assert.Equal(new[] { "item_st22_memo_2" }, Items);
-            Do(Close);
+            Do("back");
             Stage22Box();
-            Do("Off03", "Off06", "Off01", "Off07", "OkButton", "text");
-            AssertCleared(22);
+            Do("Off03", "Off06", "Off01", "Off07", "OkButton");
+            Cleared(22);
         }
 
         [Fact]
@@ -120,8 +52,8 @@ namespace Game.Tests
             Do("Off03", "Off06", "Off01", "Off05", "OkButton", "wait 1");
             Assert.False(TextWindow.Instance.IsActive);
             Assert.True(new[] { "Off01", "Off03", "Off05", "Off06" }.All(Active));
-            Do("Off07", "Off01", "Off06", "Off03", "OkButton", "text");   // any order
-            AssertCleared(22);
+            Do("Off07", "Off01", "Off06", "Off03", "OkButton");   // any order
+            Cleared(22);
         }
 
         [Fact]
@@ -134,7 +66,7 @@ namespace Game.Tests
             Assert.False(Active("UpItemMemoBackSt22"));
             Do("GameManager TapWater", "text");
             Assert.True(Active("UpItemMemoBackSt22"));
-            Do(Close, "GameManager TapWater", "wait 1");
+            Do("back", "GameManager TapWater", "wait 1");
             Assert.Equal(new[] { "item_st22_memo_2" }, Items);
         }
 
@@ -146,16 +78,16 @@ namespace Game.Tests
         public void Stage23PlaysToItsClear()
         {
             Begin("Stage23");
-            Do("GameManager TapEntranceBook", "BookSt23", "wait 0.5", "ItemBookPage2RightItemStarSt23", "text", Close);
+            Do("GameManager TapEntranceBook", "BookSt23", "wait 0.5", "ItemBookPage2RightItemStarSt23", "text", "back");
             Do(EntranceToLab);
             Do("ItemBox2", "CommonMethod BookRoomMove", "GameManager TapBookRoomLight", "text", "LightSt23", "LightBackSt23");
             Says("電球");
-            Do(Close, "CommonMethod LabMove", "ToolBar OnRight", "ToolBar OnRight", "ToolBar OnRight");
+            Do("back", "CommonMethod LabMove", "ToolBar OnRight", "ToolBar OnRight", "ToolBar OnRight");
             Do("ItemBox2", "GameManager TapNCorFenceLeft", "FenceNCor_Left", "FenceNCor_LeftOpen", "text");
             Assert.True(Active("FenceNCor_LeftOpenLightUp"));
-            Do(Close, "ToolBar OnLeft", "CommonMethod LivingMove", "CommonMethod EntranceMove");
-            Do("GameManager TapPhoneTenkey", "text", "Off05", "wait 0.6", "Off05", "Off09", "OkButton", "text");
-            AssertCleared(23);
+            Do("back", "ToolBar OnLeft", "CommonMethod LivingMove", "CommonMethod EntranceMove");
+            Do("GameManager TapPhoneTenkey", "text", "Off05", "wait 0.6", "Off05", "Off09", "OkButton");
+            Cleared(23);
         }
 
         [Fact]
@@ -164,15 +96,15 @@ namespace Game.Tests
             Begin("Stage23");
             Do("GameManager TapPhoneTenkey", "text", "Off05", "Off09", "Off01", "OkButton");
             Says("テンキー入力間違い");
-            Do("Off09", "Off05", "wait 0.6", "Off05", "OkButton", "text");
-            AssertCleared(23);
+            Do("Off09", "Off05", "wait 0.6", "Off05", "OkButton");
+            Cleared(23);
         }
 
         [Fact]
         public void Stage23FourthPageTurnShowsDiary7UntilCollected()
         {
             Begin("Stage23");
-            Do("GameManager TapEntranceBook", "BookSt23", "wait 0.5", "ItemBookPage2RightItemStarSt23", "text", Close, "ItemBox1", "ItemBox1");
+            Do("GameManager TapEntranceBook", "BookSt23", "wait 0.5", "ItemBookPage2RightItemStarSt23", "text", "back", "ItemBox1", "ItemBox1");
             Do("BookSt23", "wait 0.5", "BookSt23", "wait 0.5");
             Assert.False(Active("CollectionDevDiary7"));
             Do("BookSt23", "wait 0.5", "CollectionDevDiary7");
@@ -199,14 +131,14 @@ namespace Game.Tests
             Do("GameManager TapEntranceCarpetLeft");
             Stage24Buttons("赤", "青", "赤", "赤", "赤");
             Says("柵");
-            Do(Close, "ItemBox1", "GameManager TapEntranceArtRight", "wait 1", "GameManager TapEntranceArtRight");
+            Do("back", "ItemBox1", "GameManager TapEntranceArtRight", "wait 1", "GameManager TapEntranceArtRight");
             Do("ArtRightSt24", "EntranceArtRightRearRopeSt24", "text", "RopeSt24");
             Says("はしご");
-            Do(Close, "ItemBox1", "GameManager TapEntranceCarpetLeft", "FenceHoleSt24", "FenceFrontSt24", "text", "FenceFrontSt24");
+            Do("back", "ItemBox1", "GameManager TapEntranceCarpetLeft", "FenceHoleSt24", "FenceFrontSt24", "text", "FenceFrontSt24");
             Says("取手");
-            Do(Close, "ItemBox1", "GameManager TapWallDoorRight", "WallDoorSt24", "WallDoorSt24", "text");
+            Do("back", "ItemBox1", "GameManager TapWallDoorRight", "WallDoorSt24", "WallDoorSt24", "wait 1");
             Assert.True(Active("EntranceRightWallDoorOpenSt24"));
-            AssertCleared(24);
+            Cleared(24);
         }
 
         [Fact]
@@ -241,18 +173,18 @@ namespace Game.Tests
         /// <summary>Stage 25 up to the exit key in hand (box 2), standing in the underground corridor's carpet close-up.</summary>
         static void Stage25ToKey()
         {
-            Do("GameManager TapPaintBackWallLeft", "EntranceRightWallInMemoSt25", "text", "ItemMemoSt25", Close);
+            Do("GameManager TapPaintBackWallLeft", "EntranceRightWallInMemoSt25", "text", "ItemMemoSt25", "back");
             Do("CommonMethod LivingMove", "CommonMethod CenterCorridorMove", "ToolBar OnRight", "CommonMethod SleepRoomMove");
             Do("GameManager SleepRoomShelf", "寝室_棚_右引き出し", "寝室_棚_右引き出しInBooks", "寝室_棚_右引き出しHole", "寝室_棚_右引き出しBox", "text");
-            Do("BoxSt25", "Off02", "Off0", "Off03", "OkButton", "ItemBRemoconPowerSt25", "text", Close, Close, Close, Close);
+            Do("BoxSt25", "Off02", "Off0", "Off03", "OkButton", "ItemBRemoconPowerSt25", "text", "back", "back", "back", "back");
             Do("ItemBox2", "CommonMethod NCorMove", "ToolBar OnLeft", "ToolBar OnLeft", "ToolBar OnLeft", "CommonMethod BookRoomMove");
-            Do("GameManager TapBookRoomDeskShelf", "BookRoomDeskShelfRemocon", "text", "RemoconSt25", "text", Close, Close);
+            Do("GameManager TapBookRoomDeskShelf", "BookRoomDeskShelfRemocon", "text", "RemoconSt25", "text", "back", "back");
             Do("CommonMethod LabMove", "ItemBox2", "GameManager TapTvUpSide", "text");
             Assert.True(Active("テレビゴール画面"));
-            Do("ToolBar OnRight", "GameManager TapUCorCarpetLeft", "CorridorCarpetSt25", "CorridorCarpetGoalKey", "text", Close);
+            Do("ToolBar OnRight", "GameManager TapUCorCarpetLeft", "CorridorCarpetSt25", "CorridorCarpetGoalKey", "text", "back");
         }
 
-        static readonly string[] CarpetToEntrance = { Close, "ItemBox2", "ToolBar OnRight", "CommonMethod LivingMove", "CommonMethod EntranceMove", "GameManager TapGoal", "wait 3" };
+        static readonly string[] CarpetToEntrance = { "back", "ItemBox2", "ToolBar OnRight", "CommonMethod LivingMove", "CommonMethod EntranceMove", "GameManager TapGoal", "wait 3" };
 
         [Fact]
         public void Stage25ExitKeyEndsInEnding01()
@@ -270,12 +202,12 @@ namespace Game.Tests
         {
             Begin("Stage25", Collections);
             Stage25ToKey();
-            Do("CorridorCarpetHappyEndMemo", "text", Close, "ToolBar OnLeft", "CommonMethod BookRoomMove");
+            Do("CorridorCarpetHappyEndMemo", "text", "back", "ToolBar OnLeft", "CommonMethod BookRoomMove");
             Assert.Contains("does not react", Host.Tap("ジョウロ"));
             for (int i = 0; i < 5; i++) Do("GameManager TapBookRoomLever", "wait 2.5");
             Do("wait 2", "ジョウロ");
             Says("ジョウロ");
-            Do(Close, "CommonMethod LabMove", "ToolBar OnRight", "GameManager TapUCorCarpetLeft");
+            Do("back", "CommonMethod LabMove", "ToolBar OnRight", "GameManager TapUCorCarpetLeft");
             Do(CarpetToEntrance);
             Assert.Equal("Ending02", Application.loadedLevelName);
         }
@@ -299,7 +231,7 @@ namespace Game.Tests
             Do("CommonMethod LivingMove", "CommonMethod CenterCorridorMove", "ToolBar OnLeft", "GameManager TapUCorCarpetLeft", "CorridorCarpetSt25");
             Says("開かない");
             Assert.False(Active("UpCorridorCarpetOpen_St25"));
-            Do(Close, "ToolBar OnRight", "ToolBar OnRight", "CommonMethod SleepRoomMove");
+            Do("back", "ToolBar OnRight", "ToolBar OnRight", "CommonMethod SleepRoomMove");
             Do("GameManager SleepRoomShelf", "寝室_棚_右引き出し", "寝室_棚_右引き出しHole", "寝室_棚_右引き出しBox", "text", "BoxSt25");
             Do("Off02", "Off0", "Off04", "OkButton");
             Says("テンキー入力間違い");
