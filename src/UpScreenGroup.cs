@@ -125,14 +125,7 @@ public class UpScreenGroup : Singleton<UpScreenGroup>
             }
         }
 
-        if (IsUp)
-        {
-            openlist[openlist.Count - 1].SetActive(true);
-        }
-        else
-        {
-            AllClosed();
-        }
+        ShowTop();
     }
 
     /// <summary>
@@ -150,14 +143,7 @@ public class UpScreenGroup : Singleton<UpScreenGroup>
         screen.SetActive(false);
         openlist.Remove(screen);
 
-        if (IsUp)
-        {
-            openlist[openlist.Count - 1].SetActive(true);
-        }
-        else
-        {
-            AllClosed();
-        }
+        ShowTop();
 
         Singleton<BaseGameManager>.Instance.OnUpScreenClose(screen.name);
     }
@@ -168,6 +154,21 @@ public class UpScreenGroup : Singleton<UpScreenGroup>
     public void UpObjectActive(string name)
     {
         GetUpObject(name).SetActive(true);
+    }
+
+    /// <summary>
+    /// Shows the close-up now on top, or gives the room back when none is open.
+    /// </summary>
+    private void ShowTop()
+    {
+        if (IsUp)
+        {
+            openlist[openlist.Count - 1].SetActive(true);
+        }
+        else
+        {
+            AllClosed();
+        }
     }
 
     private void AllClosed()
