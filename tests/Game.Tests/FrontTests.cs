@@ -70,11 +70,8 @@ namespace Game.Tests
             Assert.Equal("OP5", Find("Picture").GetComponent<UI2DSprite>().sprite2D.name);
             Assert.DoesNotContain("scene: Stage01", Play.Printed);
 
-            WithBlankStage("Stage01", () =>
-            {
-                Play.Tap("Opening", "OnTrigger");
-                Play.Wait(4f);
-            });
+            Play.Tap("Opening", "OnTrigger");
+            Play.Wait(4f);
             Assert.Contains("scene: Stage01", Play.Printed);
             Assert.Equal(1, PlayerPrefs.GetInt("一度OPみてるぅ"));
         }
@@ -84,11 +81,8 @@ namespace Game.Tests
         {
             StartWith("Opening", () => PlayerPrefs.SetInt("一度OPみてるぅ", 1));
             Assert.True(Find("Skip").activeInHierarchy);
-            WithBlankStage("Stage01", () =>
-            {
-                Play.Tap("Opening", "SkipButton");
-                Play.Wait(3f);
-            });
+            Play.Tap("Opening", "SkipButton");
+            Play.Wait(3f);
             Assert.Contains("scene: Stage01", Play.Printed);
         }
 
@@ -109,11 +103,8 @@ namespace Game.Tests
             Play.Wait(2f);
             Play.Tap("TitleManager", "OnSelect");
             Play.Wait(1f);
-            WithBlankStage("Stage03", () =>
-            {
-                Play.Tap("Stage3", "OnScene");
-                Play.Wait(1f);
-            });
+            Play.Tap("Stage3", "OnScene");
+            Play.Wait(1f);
             Assert.Contains("scene: Stage03", Play.Printed);
         }
 
@@ -173,7 +164,7 @@ namespace Game.Tests
             Assert.Equal(Color.gray, locked.transform.Find("Number").GetComponent<UILabel>().color);
         }
 
-        /// <summary>Runs the body with the stage scene built blank: these jobs end at its load line, the stage is not theirs.</summary>
+        /// <summary>Runs the body with the scene built blank: only its name matters there.</summary>
         static void WithBlankStage(string scene, Action body)
         {
             Engine.Scenes.TryGetValue(scene, out Action builder);
