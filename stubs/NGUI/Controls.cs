@@ -10,13 +10,7 @@ public class UIButtonColor : UIWidgetContainer
 {
     public Color hover = Color.white;
     public Color pressed = Color.white;
-    private Color mDefaultColor = Color.white;
-
-    public Color defaultColor
-    {
-        get { return mDefaultColor; }
-        set { mDefaultColor = value; }
-    }
+    public Color defaultColor { get; set; } = Color.white;
 }
 
 public class UIButton : UIButtonColor
@@ -25,13 +19,7 @@ public class UIButton : UIButtonColor
 
 public class UIInput : MonoBehaviour
 {
-    private string mValue = "";
-
-    public string value
-    {
-        get { return mValue; }
-        set { mValue = value; }
-    }
+    public string value { get; set; } = "";
 }
 
 public class UIGrid : UIWidgetContainer

@@ -3,44 +3,20 @@ using UnityEngine;
 
 public abstract class UIBasicSprite : UIWidget
 {
-    private float mFillAmount = 1f;
-
-    public float fillAmount
-    {
-        get { return mFillAmount; }
-        set { mFillAmount = value; }
-    }
+    public float fillAmount { get; set; } = 1f;
 }
 
 public class UISprite : UIBasicSprite
 {
-    private string mSpriteName;
-
-    public string spriteName
-    {
-        get { return mSpriteName; }
-        set { mSpriteName = value; }
-    }
+    public string spriteName { get; set; }
 }
 
 public class UI2DSprite : UIBasicSprite
 {
-    private Sprite mSprite;
-
-    public Sprite sprite2D
-    {
-        get { return mSprite; }
-        set { mSprite = value; }
-    }
+    public Sprite sprite2D { get; set; }
 }
 
 public class UITexture : UIBasicSprite
 {
-    private Texture mTexture;
-
-    public Texture mainTexture
-    {
-        get { return mTexture; }
-        set { mTexture = value; }
-    }
+    public Texture mainTexture { get; set; }
 }

@@ -3,20 +3,9 @@ using UnityEngine;
 
 public class UILabel : UIWidget
 {
-    private string mText = "";
-    private UIFont mFont;
+    public string text { get; set; } = "";
 
-    public string text
-    {
-        get { return mText; }
-        set { mText = value; }
-    }
-
-    public UIFont bitmapFont
-    {
-        get { return mFont; }
-        set { mFont = value; }
-    }
+    public UIFont bitmapFont { get; set; }
 }
 
 public class UIFont : MonoBehaviour

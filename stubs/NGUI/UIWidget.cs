@@ -3,20 +3,9 @@ using UnityEngine;
 
 public class UIWidget : UIRect
 {
-    private Color mColor = Color.white;
-    private float mAlpha = 1f;
+    public Color color { get; set; } = Color.white;
 
-    public Color color
-    {
-        get { return mColor; }
-        set { mColor = value; }
-    }
-
-    public float alpha
-    {
-        get { return mAlpha; }
-        set { mAlpha = value; }
-    }
+    public float alpha { get; set; } = 1f;
 
     public virtual void MakePixelPerfect()
     {

@@ -4,27 +4,11 @@ using UnityEngine;
 
 public class tk2dCameraAnchor : MonoBehaviour
 {
-    private Camera mCamera;
-    private Vector2 mOffset;
-    private tk2dBaseSprite.Anchor mPoint = tk2dBaseSprite.Anchor.MiddleCenter;
+    public Camera AnchorCamera { get; set; }
 
-    public Camera AnchorCamera
-    {
-        get { return mCamera; }
-        set { mCamera = value; }
-    }
+    public Vector2 AnchorOffsetPixels { get; set; }
 
-    public Vector2 AnchorOffsetPixels
-    {
-        get { return mOffset; }
-        set { mOffset = value; }
-    }
-
-    public tk2dBaseSprite.Anchor AnchorPoint
-    {
-        get { return mPoint; }
-        set { mPoint = value; }
-    }
+    public tk2dBaseSprite.Anchor AnchorPoint { get; set; }
 
     public void ForceUpdateTransform()
     {

@@ -1,4 +1,4 @@
-// Stand-in for the unity-webview plug-in's WebViewObject: holds the page, margins and visibility; prints when shown.
+// Stand-in for the unity-webview plug-in's WebViewObject: holds the page and its callback; prints when shown or hidden.
 using System;
 using UnityEngine;
 
@@ -6,9 +6,7 @@ public class WebViewObject : MonoBehaviour
 {
     private Action<string> callback;
     private string url;
-    private bool visible;
     private bool shown;
-    private int marginLeft, marginTop, marginRight, marginBottom;
 
     public void Init(Action<string> cb)
     {
@@ -27,21 +25,16 @@ public class WebViewObject : MonoBehaviour
 
     public void SetMargins(int left, int top, int right, int bottom)
     {
-        marginLeft = left;
-        marginTop = top;
-        marginRight = right;
-        marginBottom = bottom;
     }
 
     public void SetVisibility(bool v)
     {
-        visible = v;
-        if (visible && url != null && !shown)
+        if (v && url != null && !shown)
         {
             shown = true;
             Engine.Print("web: " + url + " shown");
         }
-        else if (!visible && shown)
+        else if (!v && shown)
         {
             shown = false;
             Engine.Print("web: " + url + " hidden");

@@ -38,16 +38,12 @@ public class ZucksAdNetworkInterstitial : MonoBehaviour
 {
     public string MediaId;
 
-    private bool shown;
-
     public void ShowInterstitial(string mediaId, object callback)
     {
-        shown = true;
         Engine.Print("ad: interstitial shown");
     }
 
     public void HideInterstitial()
     {
-        shown = false;
     }
 }

@@ -4,13 +4,6 @@ namespace UnityEngine
 {
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject
-        {
-            var asset = (T)System.Activator.CreateInstance(typeof(T), true);
-            asset.Enable();
-            return asset;
-        }
-
         internal void Enable()
         {
             System.Reflection.MethodInfo m = Engine.FindMethod(GetType(), "OnEnable");
@@ -38,24 +31,20 @@ namespace UnityEngine
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
         public void Apply() { }
         public void ReadPixels(Rect source, int destX, int destY) { }
-        public byte[] EncodeToPNG() { return new byte[0]; }
-        public bool LoadImage(byte[] data) { return true; }
     }
 
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {
-            return new Sprite { texture = texture, rect = rect, name = texture?.name };
+            return new Sprite { texture = texture, name = texture?.name };
         }
     }
 
     public class AnimationCurve
     {
-        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd) { return new AnimationCurve(); }
         public float Evaluate(float time) { return time; }
     }
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Color color { get; set; } = Color.white;
-        public Sprite sprite { get; set; }
     }
 
     /// <summary>A tap reaches its object only while it is enabled (the host checks it).</summary>
@@ -59,7 +58,5 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public bool isPlaying { get; set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
     }
 }

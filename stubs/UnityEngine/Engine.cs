@@ -203,11 +203,6 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.Owner == (object)owner && (method == null || i.Method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Any(i => i.Owner == (object)owner && i.Method == method);
-        }
-
         // ---------------------------------------------------------------- destroy
 
         internal static void QueueDestroy(Object obj) { destroyQueue.Add(obj); }

@@ -15,7 +15,6 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float timeSinceLevelLoad { get; private set; }
         public static float deltaTime { get { return Engine.FrameStep; } }
-        public static int frameCount { get { return Engine.frame; } }
 
         internal static void Advance(float step) { time += step; timeSinceLevelLoad += step; }
         internal static void LevelLoaded() { timeSinceLevelLoad = 0f; }
@@ -54,7 +53,6 @@ namespace UnityEngine
     {
         static System.Random random = new System.Random();
 
-        public static void InitState(int seed) { random = new System.Random(seed); }
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
     }
@@ -154,7 +152,6 @@ namespace UnityEngine
             return Data.Ints.ContainsKey(key) || Data.Floats.ContainsKey(key) || Data.Strings.ContainsKey(key);
         }
 
-        public static void DeleteKey(string key) { Remove(key); Save(); }
         public static void DeleteAll() { store = new Store(); loadedFrom = FilePath; Save(); }
     }
 
