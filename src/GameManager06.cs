@@ -279,7 +279,6 @@ public class GameManager06 : BaseGameManager
     public void TapHundleButtonLeft()
     {
         leftButton.SetActive(false);
-        rightButton.SetActive(false);
         switch (leftCount)
         {
             case 0:
@@ -322,7 +321,6 @@ public class GameManager06 : BaseGameManager
     public void TapHundleButtonRight()
     {
         rightButton.SetActive(false);
-        leftButton.SetActive(false);
         switch (rightCount)
         {
             case 0:

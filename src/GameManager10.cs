@@ -187,7 +187,6 @@ public class GameManager10 : BaseGameManager
 		z1Flg = true;
 		button1.SetActive (false);
 		zCount++;
-		AudioController.Play ("TenkeyInput");
 	}
 	public void Tap2Key()
 	{

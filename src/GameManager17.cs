@@ -63,7 +63,6 @@ public class GameManager17 : BaseGameManager
         puzzle3 = UpScreenGroup.GetUpObject("Block3");
         puzzle12 = UpScreenGroup.GetUpObject("Block12");
         puzzle15 = UpScreenGroup.GetUpObject("Block15");
-        pazzleManager = UpScreenGroup.GetUpObject("Pazzle").GetComponent<Pazzle>();
 
         leverTop = UpScreenGroup.GetUpObject("CCorLeverCenterTop");
         leverTop2 = UpScreenGroup.GetUpObject("CCorLeverCenterTop_2");

@@ -275,7 +275,7 @@ public class GameManager19 : BaseGameManager
     {
         GetUpScreen.SelectUpScreenClose("PaintingBackSt19");
         GetUpScreen.OnUpScreen("PaintingBackSt19");
-        AddToStartStageTextSend("裏");
+        AddToStartStageTextSend("裏)");
     }
     public void TapCoin()
     {

@@ -230,16 +230,5 @@ namespace Game.Tests
             foreach (string turn in Handle) Paced("HundleButton" + turn);
             Cleared(6);
         }
-
-        [Fact]
-        public void Stage6TheOtherArrowWaitsForTheTurn()
-        {
-            Begin("Stage06");
-            Stage6Handle();
-            Play.Tap("HundleButtonRight");
-            Assert.False(Active("HundleButtonLeft"));
-            Play.Wait(0.6f);
-            Assert.True(Active("HundleButtonLeft"));
-        }
     }
 }

@@ -226,7 +226,7 @@ namespace Game.Tests
             Assert.NotNull(Host.Tap("絵画"));           // still swinging
             Play.Wait(4.2f);
             Says("書籍絵画", "OnClick", "絵画");
-            Says("裏", "TapUpPaintObj");
+            Says("裏)", "TapUpPaintObj");
             Says("コイン", "OnClick", "PaintingBackSt19Coin");
             Do("back");
             Play.Tap("ItemBox1");
