@@ -2,19 +2,10 @@ using UnityEngine;
 
 /// <summary>
 /// タイトルのエスケープ関係バナー（アクト広告を閉じた後に出す）
-/// 広告オフなら出さない
+/// 枠の名前はオブジェクト名。表示は AdManager に任せる（広告オフなら出ない）
 /// </summary>
 public class AdEscapeBaner : MonoBehaviour
 {
-    #region Variable
-
-    /// <summary>
-    /// 表示中
-    /// </summary>
-    private bool isshow;
-
-    #endregion
-
     #region Function Base
 
     /// <summary>
@@ -22,12 +13,7 @@ public class AdEscapeBaner : MonoBehaviour
     /// </summary>
     public void Show()
     {
-        if (!AdManager.IsAd || isshow)
-        {
-            return;
-        }
-        isshow = true;
-        Engine.Print(PublicMethod.StringBuild("ad: banner ", gameObject.name, " shown"));
+        Singleton<AdManager>.Instance.BannerShow(gameObject.name);
     }
 
     /// <summary>
@@ -35,12 +21,7 @@ public class AdEscapeBaner : MonoBehaviour
     /// </summary>
     public void Hide()
     {
-        if (!isshow)
-        {
-            return;
-        }
-        isshow = false;
-        Engine.Print(PublicMethod.StringBuild("ad: banner ", gameObject.name, " hidden"));
+        Singleton<AdManager>.Instance.BannerHide(gameObject.name);
     }
 
     #endregion

@@ -147,7 +147,7 @@ public class AdManager : Singleton<AdManager>
         }
         else
         {
-            Engine.Print("ad: interstitial shown");
+            AdNetwork.Show("interstitial");
         }
     }
 
@@ -171,7 +171,7 @@ public class AdManager : Singleton<AdManager>
     {
         if (IsAd)
         {
-            Engine.Print(PublicMethod.StringBuild("ad: wall ", PlayerPrefs.GetString("wallmode"), " shown"));
+            AdNetwork.Show(PublicMethod.StringBuild("wall ", PlayerPrefs.GetString("wallmode")));
         }
     }
 
@@ -182,7 +182,7 @@ public class AdManager : Singleton<AdManager>
     {
         if (IsAd)
         {
-            Engine.Print("ad: goodad shown");
+            AdNetwork.Show("goodad");
         }
     }
 
@@ -265,7 +265,7 @@ public class AdManager : Singleton<AdManager>
     }
 
     /// <summary>
-    /// 枠 name を表示/非表示にする。枠の広告コンポーネントが表示を出力し、無ければここで出力する
+    /// 枠 name を表示/非表示にする。枠の広告コンポーネントが出し、無ければ他のネットワーク（AdNetwork）が出す
     /// </summary>
     private void SetShown(string kind, string name, bool visible)
     {
@@ -308,7 +308,8 @@ public class AdManager : Singleton<AdManager>
         }
         else
         {
-            Engine.Print(PublicMethod.StringBuild("ad: ", kind, " ", name, visible ? " shown" : " hidden"));
+            string ad = PublicMethod.StringBuild(kind, " ", name);
+            if (visible) AdNetwork.Show(ad); else AdNetwork.Hide(ad);
         }
     }
 

@@ -14,9 +14,9 @@ public static class CommonWebView
     public static bool onimage;
 
     /// <summary>
-    /// 表示中
+    /// 紹介ページのWEBビュー（最初に表示する時に作る）
     /// </summary>
-    private static bool visible;
+    private static WebViewObject webviewobj;
 
     #endregion
 
@@ -42,12 +42,20 @@ public static class CommonWebView
     /// </summary>
     public static void Show()
     {
-        if (!onimage || visible)
+        if (!onimage)
         {
             return;
         }
-        visible = true;
-        Engine.Print(PublicMethod.StringBuild("web: ", URL, " shown"));
+        if (webviewobj == null)
+        {
+            webviewobj = new GameObject("CommonWebView").AddComponent<WebViewObject>();
+            webviewobj.Init(msg =>
+            {
+                Debug.Log(string.Format("CallFromJS[{0}]", msg));
+            });
+            webviewobj.LoadURL(URL);
+        }
+        webviewobj.SetVisibility(true);
     }
 
     /// <summary>
@@ -55,12 +63,10 @@ public static class CommonWebView
     /// </summary>
     public static void Hide()
     {
-        if (!visible)
+        if (webviewobj != null)
         {
-            return;
+            webviewobj.SetVisibility(false);
         }
-        visible = false;
-        Engine.Print(PublicMethod.StringBuild("web: ", URL, " hidden"));
     }
 
     /// <summary>
