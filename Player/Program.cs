@@ -1,5 +1,6 @@
 // The start: builds the first scene (Title, or the one named on the command line) and runs the commands read from
-// standard input, one a line: tap OBJECT [METHOD], flick up|down|left|right, wait SECONDS, show, quit.
+// standard input, one a line: tap OBJECT [METHOD], flick up|down|left|right, wait SECONDS, show, quit. At the end of
+// input and on quit, it lets the web requests already started finish before it ends.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -33,12 +34,14 @@ namespace Player
                         Console.Write(Host.Show());
                         break;
                     case "quit":
+                        Engine.FinishRequests();
                         return 0;
                     default:
                         Console.WriteLine("commands: tap OBJECT [METHOD] | flick up|down|left|right | wait SECONDS | show | quit");
                         break;
                 }
             }
+            Engine.FinishRequests();
             return 0;
         }
     }

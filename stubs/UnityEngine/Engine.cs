@@ -37,6 +37,13 @@ namespace UnityEngine
 
         public static void Print(string line) { Output.WriteLine(line); }
 
+        /// <summary>Lets the web requests already started finish (each ends by its time-out at the latest).</summary>
+        public static void FinishRequests()
+        {
+            System.Threading.Tasks.Task.WaitAll(WWW.started.ToArray());
+            WWW.started.Clear();
+        }
+
         internal static void Register(GameObject go) { objects.Add(go); }
 
         internal static List<GameObject> Live() { return objects.Where(g => !g.destroyed).ToList(); }

@@ -16,6 +16,8 @@ namespace UnityEngine
     public class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+        /// <summary>Every request started, so that the host can let them finish before the program ends.</summary>
+        internal static readonly List<Task> started = new List<Task>();
         readonly Task task;
 
         public WWW(string url) : this(url, null) { }
@@ -24,6 +26,7 @@ namespace UnityEngine
         {
             this.url = url;
             task = Fetch(url, form);
+            started.Add(task);
         }
 
         async Task Fetch(string url, WWWForm form)
