@@ -1026,7 +1026,7 @@ public class BaseGameManager : Singleton<BaseGameManager>
 
         for (int i = 0; i < 12; i++)
         {
-            bool is_coll = PlayerPrefs.GetString("コレクション_01", string.Empty) == "ここに値";
+            bool is_coll = PlayerPrefs.GetInt("コレクション_" + (i + 1).ToString("00"), 0) == (int)COLLECT_CLEAR.GET;
             collections.Add(is_coll);
         }
 

@@ -111,6 +111,7 @@ public class BaseTextSend
 		}
 
         cache_text = textdata;
+		IsSendStop = false;
 
 		if (textwindow.activeSelf == false)
 		{
@@ -123,6 +124,7 @@ public class BaseTextSend
 
         if (send)
         {
+			text_label.text = string.Empty;
 			//#1つ前の要素
 			//1要素進むインターバル時間（秒）
             for (int i = 0; i < textdata.Length; i++)

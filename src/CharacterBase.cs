@@ -55,9 +55,7 @@ public class CharacterBase : MonoBehaviour {
     /// <param name="active"></param>
     public void PlateActive(bool active)
     {
-        // This can only switch an active object off; an inactive object stays inactive even when
-        // active is true.
-        if (this.IsActive)
+        if (this.IsActive != active)
             this.IsActive = active;
     }
 
@@ -83,12 +81,13 @@ public class CharacterBase : MonoBehaviour {
             return;
         }
 
-        // A Name plate type deactivates this object and skips the face sprite; any other type
-        // activates it and sets the face.
+        // A Name plate type hides the face sprite and skips it, leaving the name plate to show; any
+        // other type shows the face and sets it.
         var btype = platetype == PlateType.Name;
-        this.IsActive = !btype;
+        this.IsActive = true;
+        this.character.SetActive(!btype);
 
-        if (this.IsActive)
+        if (!btype)
         {
             this.PlateColor(false);
 

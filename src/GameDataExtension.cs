@@ -34,7 +34,7 @@ public class GameDataExtension
             sb.Append("------->読み込み成功");
             Debug.Log(sb.ToString());
         }
-        catch(XmlException _e)
+        catch(Exception _e)
         {
             StringBuilder sb = new StringBuilder();
             sb.AppendLine(_e.Message);

@@ -188,7 +188,7 @@ public class GameManager17 : BaseGameManager
 
         if (Session.GetBoolean("パズル出来た", false))
         {
-            puzzleOpen.SetActive(false);
+            puzzleOpen.SetActive(true);
         }
     }
 

@@ -290,7 +290,7 @@ public class GameManager20 : BaseGameManager
     public void TapItemMemo()
     {
 
-        if (Session.GetBoolean("item_st20_memo1", false) || Session.GetBoolean("item_st20_memo2", false))
+        if ((Session.GetBoolean("item_st20_memo1", false) || Session.GetBoolean("item_st20_memo2", false)) && Session.GetBoolean("メモ取った", false) && !shelfMemo.activeSelf)
         {
             GetItem.ItemUsed(new string[] { "item_st20_memo1" });
             GetItem.ItemUsed(new string[] { "item_st20_memo2" });

@@ -168,6 +168,7 @@ public class StageFade : MonoBehaviour
     ////////////////////////==============FadeIn開始用コルーチン
     public IEnumerator IFadeinStart(Func<IEnumerator> method, Color color, float fadetime)
     {
+        bgfade.color = color;
         bgfade.SetColor(1.0f);
         bgfade.SetActive(true);
 
@@ -196,6 +197,7 @@ public class StageFade : MonoBehaviour
     //////////////////////////==============FadeOut開始用コルーチン
     public IEnumerator IFadeoutStart(Func<IEnumerator> method, Color color, float fadetime)
     {
+        bgfade.color = color;
         bgfade.SetColor(1.0f);
         bgfade.SetActive(true);
 
@@ -224,6 +226,7 @@ public class StageFade : MonoBehaviour
     /////////////////////////==================シーン間遷移の際にフェードさせる仕様でメソッドの実行タイミングをフェード中で行う処理
     public IEnumerator ITransAction(Action method, Color color, float fadetime)
     {
+        bgfade.color = color;
         bgfade.SetColor(1.0f);
         bgfade.SetActive(true);
 
@@ -272,6 +275,7 @@ public class StageFade : MonoBehaviour
     /////////////////////////==================シーン間遷移の際にフェードさせる仕様でメソッドの実行タイミングをフェード中で行う処理
     public IEnumerator ITrans(Func<IEnumerator> method, Color color, float fadetime)
     {
+        bgfade.color = color;
         bgfade.SetColor(1.0f);
         bgfade.SetActive(true);
 

@@ -141,7 +141,6 @@ public class StageGroup : Singleton<StageGroup>
 	#region 場所を参照するマップを作成する
 	void InitLocation()
 	{
-		int num = 0;
 		List<IGrouping<string, StageEventGroup>> res = grouplist.GroupBy(g => g.Location).ToList();  // 場所の名前毎にグループ化されたID-Listを作る
 
 		foreach (var group in res)
@@ -149,8 +148,7 @@ public class StageGroup : Singleton<StageGroup>
 			List<int> value = new List<int>();
 			foreach (var child in group)
 			{
-				value.Add(num);
-				num++;
+				value.Add(grouplist.IndexOf(child));
 			}
 			if (!locationlist.ContainsKey(group.Key))
 				locationlist.Add(group.Key, value);
@@ -352,6 +350,7 @@ public class StageGroup : Singleton<StageGroup>
 		else
 		{
 			tag = "バグです"; //ありえなくない。。。
+			return tag;
 		}
 
 		string loctag = PublicMethod.StringBuild(

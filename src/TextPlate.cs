@@ -39,6 +39,7 @@ public class TextPlate : MonoBehaviour {
 				private UISprite icon_plate;
 
 				public override void Init(){
+						base.Init();
 						icon_plate = obj.GetComponent<UISprite>();
 						name_label = name_plate.cachedTransform.GetChild(0).GetComponent<UILabel> ();
 						if (IsActive) {
@@ -65,7 +66,7 @@ public class TextPlate : MonoBehaviour {
 		}
 
 	public void PlateActive(bool active){
-			if (iconplate.IsActive) {
+			if (iconplate.IsActive != active) {
 				iconplate.IsActive = active;
 			}
 		}

@@ -177,11 +177,13 @@ namespace StageSelect
             if (pageCount <= 0)
             {
                 leftButton.SetActive(false);
+                rightButton.SetActive(true);
                 pageCount = 0;
             }
             else if (pageCount >= stage_parent.Count - 1)
             {
                 pageCount = stage_parent.Count - 1;
+                leftButton.SetActive(true);
                 rightButton.SetActive(false);
             }
             else

@@ -132,6 +132,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void StageSelectWithTwoPagesShowsEachWayBack()
+        {
+            Play.Start("StageSelect");
+            ((System.Collections.Generic.List<Transform>)Host.Find("StageSelect").GetComponent<global::StageSelect.StageSelect>().Get("stage_parent")).RemoveAt(2);
+
+            Play.Tap("StageSelect", "TapRightButton");
+            Assert.True(Find("LeftButton").activeSelf);
+            Assert.False(Find("RightButton").activeSelf);
+            Play.Tap("StageSelect", "TapLeftButton");
+            Assert.True(Find("Stage1").activeInHierarchy);
+            Assert.True(Find("RightButton").activeSelf);
+        }
+
+        [Fact]
         public void CollectionButtonLoadsTheEmptyCollectionScene()
         {
             StartWith("Title", () => PlayerPrefs.SetInt("コレクション追加", 1));

@@ -283,8 +283,8 @@ namespace Game.Tests
             Play.Tap("GameManager", "TapOkKey");
         }
 
-        [Fact]
-        public void Stage20PlaysToItsClear()
+        /// <summary>The book taken, its page turned and the memo half in it taken (book in box 1, memo in box 2).</summary>
+        static void Stage20MemoFromTheBook()
         {
             Begin("Stage20");
             Says("本", "TapLivingBook");
@@ -292,6 +292,12 @@ namespace Game.Tests
             Play.Wait(0.5f);
             Says("紙片", "OnClick", "ItemBookPage2RightSt20");
             Do("back");
+        }
+
+        [Fact]
+        public void Stage20PlaysToItsClear()
+        {
+            Stage20MemoFromTheBook();
             Play.Tap("GameManager", "TapBedRoomShelf");
             Play.Tap("GameManager", "TapUpShelfRight");
             Play.Tap("寝室_棚_右引き出しInBooks");
@@ -306,6 +312,15 @@ namespace Game.Tests
             Code(8, 6, 8);
             Assert.True(Active("UpBoxOpenSt20"));
             Cleared(20);
+        }
+
+        [Fact]
+        public void Stage20OneHalfOfTheMemoIsNotTheWholeMemo()
+        {
+            Stage20MemoFromTheBook();
+            Play.Tap("ItemBox2");
+            Play.Tap("GameManager", "TapItemMemo");
+            Assert.Equal(new[] { "item_st20_book1", "item_st20_memo1" }, Items.OrderBy(n => n).ToArray());
         }
 
         [Fact]
