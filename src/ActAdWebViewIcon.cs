@@ -65,8 +65,8 @@ public class ActAdWebViewIcon : MonoBehaviour
         if ( GameObject.Find ("webViewObjectIcon") == null ) {
             Debug.Log("AdWebViewIcon==DispStart");
             // WebViewObjectのインスタンス作成
-            UrlAdWebViewIcon = UrlAdWebViewIcon + "?bkcolor=000000" + "&os=" + (int)os + "&aid=" + AID + "&device=" + PlayerPrefs.GetString("Device") + "&iconsize=" + width;
-            Debug.Log("UrlAdWebViewIcon==" + UrlAdWebViewIcon);
+            string url = UrlAdWebViewIcon + "?bkcolor=000000" + "&os=" + (int)os + "&aid=" + AID + "&device=" + PlayerPrefs.GetString("Device") + "&iconsize=" + width;
+            Debug.Log("UrlAdWebViewIcon==" + url);
             webViewObjectIcon = (new GameObject("webViewObjectIcon")).AddComponent<WebViewObject>();
 
             webViewObjectIcon.Init((msg) =>
@@ -75,7 +75,7 @@ public class ActAdWebViewIcon : MonoBehaviour
                 Debug.Log(string.Format("CallFromJS[{0}]", msg));
             });
 
-            webViewObjectIcon.LoadURLWithData( UrlAdWebViewIcon );
+            webViewObjectIcon.LoadURLWithData( url );
 
 
             webViewObjectIcon.SetMargins((int)Camera.main.WorldToScreenPoint(new Vector3(Adobject.GetComponent<Renderer>().bounds.min.x, 0 , 0)).x,

@@ -52,8 +52,8 @@ public class ActAdWebViewbana : MonoBehaviour
             // Device from PlayerPrefs.
             Debug.Log("AdWebViewbana==DispStart");
             // WebViewObjectのインスタンス作成
-            UrlAdWebViewbana = UrlAdWebViewbana + "?bkcolor=000000" + "&os=" + (int)os + "&aid=" + AID + "&device=" + PlayerPrefs.GetString("Device") + "&iconsize=" + width;
-            Debug.Log("UrlAdWebViewbana==" + UrlAdWebViewbana);
+            string url = UrlAdWebViewbana + "?bkcolor=000000" + "&os=" + (int)os + "&aid=" + AID + "&device=" + PlayerPrefs.GetString("Device") + "&iconsize=" + width;
+            Debug.Log("UrlAdWebViewbana==" + url);
             webViewObjectbana = (new GameObject("webViewObjectbana")).AddComponent<WebViewObject>();
 
             webViewObjectbana.Init((msg) =>
@@ -62,7 +62,7 @@ public class ActAdWebViewbana : MonoBehaviour
                 Debug.Log(string.Format("CallFromJS[{0}]", msg));
             });
 
-            webViewObjectbana.LoadURLWithData( UrlAdWebViewbana );
+            webViewObjectbana.LoadURLWithData( url );
 
 
             // Screen y grows upward while the top margin counts down from the top edge. On a

@@ -72,10 +72,10 @@ public class ActPackage : MonoBehaviour
         }
 
         //--- 確率で判定する
-        if ( Random.Range(1, 10) < rate ) {
-            // Random.Range(1, 10) yields an integer from 1 to 9, so a rate of 1 or less never
-            // reaches here. A rate of 5 passes on draws 1 to 4, about 4 in 9, and a rate of 10 or
-            // more always passes.
+        if ( Random.Range(0, 10) < rate ) {
+            // Random.Range(0, 10) yields an integer from 0 to 9, so a rate of 0 never reaches
+            // here. A rate of 5 passes on draws 0 to 4, 5 in 10, and a rate of 10 or more always
+            // passes.
             actwebview.Init ();
             Debug.Log ("ActAd: Display OK");
             return true;

@@ -323,6 +323,7 @@ public class GameManager05 : BaseGameManager
 		else{
 			AddToStartCommonTextSend ("テンキー入力間違い", 0.02f, false, true);
 			numberCount = 0;
+			numbers = new string[4];
 		}
 	}
 

@@ -187,6 +187,7 @@ public class GameManager10 : BaseGameManager
 		z1Flg = true;
 		button1.SetActive (false);
 		zCount++;
+		AudioController.Play ("TenkeyInput");
 	}
 	public void Tap2Key()
 	{

@@ -68,7 +68,6 @@ public class LoadXml : MonoBehaviour
                 string log = PublicMethod.StringBuild("AppliSetting Err!!!\n", e.Message);
                 SetAppliSettingsFaild(log);
             }
-            SetGameSettings();
         }
         catch (IOException e)
         {
@@ -172,11 +171,11 @@ public class LoadXml : MonoBehaviour
         reviewurl = "https://review.example/app";
         if (!PlayerPrefs.HasKey("reviewurl")) PlayerPrefs.SetString("reviewurl", reviewurl);
 
-        PlayerPrefs.SetFloat("toolpos", (float)3.0);
+        if (!PlayerPrefs.HasKey("toolpos")) PlayerPrefs.SetFloat("toolpos", (float)3.0);
 
-        PlayerPrefs.SetString("clearanima", "off");
-        PlayerPrefs.SetString("firstfadetime", "1,1.5");
-        PlayerPrefs.SetString("fadetime", "1,1.5");
+        if (!PlayerPrefs.HasKey("clearanima")) PlayerPrefs.SetString("clearanima", "off");
+        if (!PlayerPrefs.HasKey("firstfadetime")) PlayerPrefs.SetString("firstfadetime", "1,1.5");
+        if (!PlayerPrefs.HasKey("fadetime")) PlayerPrefs.SetString("fadetime", "1,1.5");
     }
     #endregion 記載されていない場合
 }

@@ -36,7 +36,7 @@ public class LoadingAnimation : Singleton<LoadingAnimation>
             {
                 if (_allinstance[i].GetInstanceID() != Instance.GetInstanceID())
                 {
-                    Destroy(_allinstance[i]);
+                    Destroy(_allinstance[i].gameObject);
                 }
             }
         }
@@ -59,6 +59,7 @@ public class LoadingAnimation : Singleton<LoadingAnimation>
             obj.gameObject.SetActive(true);
         });
 
+	    StopAllCoroutines();
 	    StartCoroutine(IAnimaStart(fadein));
 	}
 
@@ -68,11 +69,11 @@ public class LoadingAnimation : Singleton<LoadingAnimation>
     /// <returns>The anima start.</returns>
     private IEnumerator IAnimaStart(float fadein)
     {
-        float starttime = Time.timeSinceLevelLoad;
-        float diff = Time.timeSinceLevelLoad - starttime;
+        float starttime = Time.time;
+        float diff = Time.time - starttime;
         while (diff <= fadein)
         {
-            diff = Time.timeSinceLevelLoad - starttime;
+            diff = Time.time - starttime;
 
             objs[0].alpha = Mathf.Lerp(0, 1, diff / fadein);
             objs[1].alpha = Mathf.Lerp(0, 1, diff / fadein);
@@ -91,6 +92,7 @@ public class LoadingAnimation : Singleton<LoadingAnimation>
             obj.gameObject.SetActive(true);
         });
 
+	    StopAllCoroutines();
 	    StartCoroutine(IAnimaStop(fadeout));
 	}
 
@@ -100,11 +102,11 @@ public class LoadingAnimation : Singleton<LoadingAnimation>
     /// <returns>The anima stop.</returns>
     private IEnumerator IAnimaStop(float fadeout)
     {
-        float starttime = Time.timeSinceLevelLoad;
-        float diff = Time.timeSinceLevelLoad - starttime;
+        float starttime = Time.time;
+        float diff = Time.time - starttime;
         while (diff <= fadeout)
         {
-            diff = Time.timeSinceLevelLoad - starttime;
+            diff = Time.time - starttime;
 
             objs[0].alpha = Mathf.Lerp(1, 0, diff / fadeout);
             objs[1].alpha = Mathf.Lerp(1, 0, diff / fadeout);

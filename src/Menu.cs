@@ -222,7 +222,6 @@ public class Menu : MonoBehaviour
     /// </summary>
     public void OnHintClose()
     {
-        AudioController.Play("MoveAndItemChoise");
         HintClose();
     }
 

@@ -49,13 +49,13 @@ public class TweenWindow : MonoBehaviour
         switch (state)
         {
             case State.Close: 
-                AudioController.Play("窓しめる");
+                AudioController.Play(IsClose ? "窓しめる" : "窓開ける");
                 // Forward leaves the Init state and reverse returns to it, so the direction is
                 // forward whenever IsClose now differs from that state.
                 tweenpos.Play(!IsClose);
                 break;
             case State.Open:
-                AudioController.Play("窓開ける");
+                AudioController.Play(IsClose ? "窓しめる" : "窓開ける");
                 tweenpos.Play(IsClose);
                 break;
         }

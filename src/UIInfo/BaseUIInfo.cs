@@ -106,7 +106,7 @@ namespace UIInfo
 		        {
 			        logoframe.SetActive(true);
 		        }
-		        else
+		        else if (!this._logoplay)
 		        {
 					logoframe.GetComponent<Animation>().Stop();
 			        logoframe.SetActive(false);
