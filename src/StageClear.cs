@@ -134,8 +134,8 @@ public class StageClear : Singleton<StageClear>
 		int clearnumber = SceneManager.NowSceneID + 1;
 		string key = PublicMethod.StringBuild("ステージ", (clearnumber + 1), "_解放");
 		PlayerPrefs.SetInt(key, 1);
-		string unlock_key = PublicMethod.StringBuild("ステージ", clearnumber, "_クリア");
-		PlayerPrefs.SetInt(unlock_key, 1);
+		string clear_key = PublicMethod.StringBuild("ステージ", clearnumber, "_クリア");
+		PlayerPrefs.SetInt(clear_key, 1);
 
 		stagenumber.SetNumber(clearnumber.ToString());
 		
