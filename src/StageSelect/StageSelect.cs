@@ -50,19 +50,19 @@ namespace StageSelect
 
             number_label.text = Number.ToString();
 
-			string s1 = PublicMethod.StringBuild("ステージ", Number, "_解放");
-            bool flag = PlayerPrefs.GetInt(s1, 0) == 1;
+			string unlock_key = PublicMethod.StringBuild("ステージ", Number, "_解放");
+            bool unlocked = PlayerPrefs.GetInt(unlock_key, 0) == 1;
 
-            IsCollider = flag;
+            IsCollider = unlocked;
 
-			string s2 = PublicMethod.StringBuild("ステージ", Number, "_クリア");
-            bool clear = PlayerPrefs.GetInt(s2, 0) == 1;
+			string clear_key = PublicMethod.StringBuild("ステージ", Number, "_クリア");
+            bool clear = PlayerPrefs.GetInt(clear_key, 0) == 1;
 
             cleared.SetActive(clear);
 
-            Debug.Log("cleartag---->" + s2 + "/" + clear.ToString());
+            Debug.Log("cleartag---->" + clear_key + "/" + clear.ToString());
 
-            if (flag) return;
+            if (unlocked) return;
 
 			UISprite cachesprite = cache_gameobj.GetComponent<UISprite>();
             UI2DSprite uisprite = cache_gameobj.GetComponent<UI2DSprite>();
