@@ -43,7 +43,7 @@ public class ActPackage : MonoBehaviour
         rate = PlayerPrefs.GetInt ("actadRate", 0);
 
         //--- 誘導パッケージ名の取得
-        installed = PlayerPrefs.GetString ("actadPackage", string.Empty);
+        package_name = PlayerPrefs.GetString ("actadPackage", string.Empty);
 
         //--- 指定のパッケージがインストールされているかを判定するプラグイン組込み
         ic = this.gameObject.AddComponent<InstallCheckPlugin>();
@@ -51,7 +51,7 @@ public class ActPackage : MonoBehaviour
 
     private bool autoshow;
     private int rate;
-    private string installed;
+    private string package_name;
     private InstallCheckPlugin ic;
     void Start () {
 	}
@@ -66,8 +66,8 @@ public class ActPackage : MonoBehaviour
         if ( !AdManager.IsAd ) return false;
 
         //--- 該当パッケージが既にインストールされているんかどうかを調べる
-        if ( ic.isInstalled(installed) ) {
-            Debug.LogWarning ("ActAd: already installed : package=" + installed);
+        if ( ic.isInstalled(package_name) ) {
+            Debug.LogWarning ("ActAd: already installed : package=" + package_name);
             return false;                       //--- もうインストール済みなら、表示しない
         }
 
