@@ -1,4 +1,4 @@
-// Issue 4: a stage scene built by the host's stage builders and played through the game's classes: stage 1 to its
+// A stage scene built by the host's stage builders and played through the game's classes: stage 1 to its
 // clear, the text window, moving between rooms, the clear screen's buttons; then items, close-ups and tag routing.
 using System;
 using System.Collections;
